@@ -1,0 +1,108 @@
+using System.Drawing;
+using System.Windows.Forms;
+namespace App {
+  public sealed partial class TileBoardForm : Form {
+    /// <summary>
+    /// Edge length in pixels of one tile on a sheet; the tile at column 2, row 1 is cut from (1024,
+    /// 512), 512 wide and high.
+    /// </summary>
+    private const int _imageSize = 512;
+    private readonly MainForm _mainForm;
+    public TileBoardForm(MainForm mainForm) {
+      this.InitializeComponent();
+      this._mainForm = mainForm;
+    }
+    /// <summary>
+    /// Sheet names are set only while painting, so invalidating is what refreshes the labels too.
+    /// </summary>
+    public void ShowTiles() {
+      this.pictureBox_Shift.Invalidate();
+      this.pictureBox_Spin.Invalidate();
+      this.pictureBox_Limit.Invalidate();
+      this.pictureBox_Type.Invalidate();
+      this.pictureBox_Fancy.Invalidate();
+    }
+    /// <summary>
+    /// With hasToDispose set the name goes to label_Blue whatever tileNumber is; otherwise only
+    /// tiles 0 to 3 have a label.
+    /// </summary>
+    private void DrawImage(string p, int tileNumber, bool hasToDispose = false) {
+      if (hasToDispose) {
+        this.label_Blue.Text = p;
+        return;
+      }
+      switch (tileNumber) {
+        case 0:
+          this.label_Height.Text = p;
+          break;
+        case 1:
+          this.label_Width.Text = p;
+          break;
+        case 2:
+          this.label_Red.Text = p;
+          break;
+        case 3:
+          this.label_Green.Text = p;
+          break;
+      }
+    }
+    /// <summary>
+    /// hasToDispose reads the cell's own TileIndex and ImageName instead of layer tileNumber. A
+    /// negative index, no grid or no selected cell clears the box to white and blanks its label.
+    /// </summary>
+    private void DrawPictureBox(PaintEventArgs e, int tileNumber, bool hasToDispose = false) {
+      if (this._mainForm.Grid != null) {
+        Point? oldcoord = this._mainForm.SelectedCell;
+        if (oldcoord.HasValue) {
+          int row = oldcoord.Value.X;
+          int col = oldcoord.Value.Y;
+          if (hasToDispose) {
+            int index1 = this._mainForm.Grid.Cells[row][col].TileIndex;
+            if (index1 > -1) {
+              string p = this._mainForm.Grid.Cells[row][col].ImageName;
+              int page = this._mainForm.FindPageIndex(p);
+              int shiftWidth = TileMath.ColumnOf(index1, this._mainForm.Images[page].Width);
+              int shiftHeight = TileMath.RowOf(index1, this._mainForm.Images[page].Width);
+              Rectangle shift = new Rectangle(shiftWidth * _imageSize, shiftHeight * _imageSize, _imageSize, _imageSize);
+              ((Bitmap)this._mainForm.Images[page]).SetResolution(e.Graphics.DpiX, e.Graphics.DpiY);
+              e.Graphics.DrawImage(this._mainForm.Images[page], 0, 0, shift, GraphicsUnit.Pixel);
+              this.DrawImage(p, tileNumber, true);
+              return;
+            }
+            e.Graphics.Clear(Color.White);
+            this.DrawImage(string.Empty, tileNumber, true);
+            return;
+          }
+          int index = this._mainForm.Grid.Cells[row][col].LayerTiles[tileNumber];
+          if (index > -1) {
+            string t = this._mainForm.Grid.Cells[row][col].LayerImages[tileNumber];
+            int page = this._mainForm.FindPageIndex(t);
+            int column = TileMath.ColumnOf(index, this._mainForm.Images[page].Width);
+            int line = TileMath.RowOf(index, this._mainForm.Images[page].Width);
+            Rectangle source = new Rectangle(column * _imageSize, line * _imageSize, _imageSize, _imageSize);
+            ((Bitmap)this._mainForm.Images[page]).SetResolution(e.Graphics.DpiX, e.Graphics.DpiY);
+            e.Graphics.DrawImage(this._mainForm.Images[page], 0, 0, source, GraphicsUnit.Pixel);
+            this.DrawImage(t, tileNumber, false);
+            return;
+          }
+          e.Graphics.Clear(Color.White);
+          this.DrawImage(string.Empty, tileNumber, false);
+          return;
+        }
+        e.Graphics.Clear(Color.White);
+        this.DrawImage(string.Empty, tileNumber, hasToDispose);
+        return;
+      }
+      e.Graphics.Clear(Color.White);
+      this.DrawImage(string.Empty, tileNumber, hasToDispose);
+    }
+    private void pictureBox_Shift_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 0, false);
+    private void pictureBox_Spin_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 1, false);
+    private void pictureBox_Limit_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 2, false);
+    private void pictureBox_Type_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 3, false);
+    /// <summary>
+    /// Box 4 shows the cell's overview tile, not layer 4.
+    /// </summary>
+    private void pictureBox_Fancy_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 4, true);
+  }
+}
