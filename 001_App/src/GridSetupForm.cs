@@ -101,8 +101,8 @@ namespace App {
 			this.rowBox.Text = mainForm.Grid.RowCount.ToString();
 			this.columnBox.Text = mainForm.Grid.ColumnCount.ToString();
 			this.fileLabel.Text = EmbeddedStringReader.ReadPrefixedString(3932) + mainForm.Grid.FileName;
-			this.widthBox.Text = mainForm.Grid.Width;
-			this.heightBox.Text = mainForm.Grid.Height;
+			this.widthBox.Text = mainForm.Grid.WidthText;
+			this.heightBox.Text = mainForm.Grid.HeightText;
 			this.shuffleCheck.Checked = mainForm.Grid.Shuffle;
 			this.autoSaveCheck.Checked = mainForm.Grid.AutoSave;
 			this.nameBox.Text = mainForm.Grid.DisplayName;
@@ -177,9 +177,9 @@ namespace App {
 				for(var x = 0; x < columnCount; ++x) {
 					parts[y][x] = new Part();
 					for(var i = 0; i < 4; ++i) {
-						parts[y][x].SetLayer(i, this.mainForm.Grid.Tiles[y][x].Layers[i], this.mainForm.Grid.Tiles[y][x].TilesetIndices[i]);
+						parts[y][x].SetLayer(i, this.mainForm.Grid.tileMap[y][x].Layers[i], this.mainForm.Grid.tileMap[y][x].TilesetIndices[i]);
 					}
-					parts[y][x].SetFlags(this.mainForm.Grid.Tiles[y][x].Solid, this.mainForm.Grid.Tiles[y][x].Special);
+					parts[y][x].SetFlags(this.mainForm.Grid.tileMap[y][x].Solid, this.mainForm.Grid.tileMap[y][x].Special);
 				}
 			}
 			for(var y = 0; y < rowCount; ++y) {
@@ -193,8 +193,8 @@ namespace App {
 			resized.Score = oldGrid.Score;
 			resized.Name = oldGrid.Name;
 			resized.TimeLimit = oldGrid.TimeLimit;
-			resized.Height = oldGrid.Height;
-			resized.Width = oldGrid.Width;
+			resized.HeightText = oldGrid.HeightText;
+			resized.WidthText = oldGrid.WidthText;
 			resized.Mode = oldGrid.Mode;
 			resized.DisplayName = oldGrid.DisplayName;
 			resized.Seed = oldGrid.Seed;
@@ -205,11 +205,11 @@ namespace App {
 				for(var x = 0; x < columns; ++x) {
 					for(var i = 0; i < 4; ++i) {
 						if(y < rowCount && x < columnCount) {
-							this.mainForm.Grid.Tiles[y][x].SetLayer(i, parts[y][x].Layers[i], parts[y][x].TilesetIndices[i]);
+							this.mainForm.Grid.tileMap[y][x].SetLayer(i, parts[y][x].Layers[i], parts[y][x].TilesetIndices[i]);
 						}
 					}
 					if(y < rowCount && x < columnCount) {
-						this.mainForm.Grid.Tiles[y][x].SetFlags(parts[y][x].Solid, parts[y][x].Special);
+						this.mainForm.Grid.tileMap[y][x].SetFlags(parts[y][x].Solid, parts[y][x].Special);
 					}
 				}
 			}

@@ -1,4 +1,3 @@
-using Cannoli.Map;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,3 @@
-using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using NetVips;
 using System;
@@ -66,7 +65,7 @@ namespace App
                 }
                 // The bitmap was saved and disposed by the using block above, so this reads back
                 // the finished file.
-                Image current = Image.NewFromFile(string.Format(Strings.S_7029, outDir, p), null, Strings.S_7052);
+                Image current = Image.NewFromFile(string.Format(Strings.S_7029, outDir, p), null, (Enums.Access)Enum.Parse(typeof(Enums.Access), Strings.S_7052.Replace("-", ""), true));
                 // The position uses the origin from before this tile's adjustment, so any origin
                 // shift below affects only tiles placed later. expand: true lets the canvas grow
                 // past its current bounds.

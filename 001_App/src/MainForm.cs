@@ -247,14 +247,12 @@ namespace App
                 var tileSheet = Image.FromFile(Path.Combine(PageCache.dataDirectory, AppStrings.AssetsDirectoryName, tileSheetName));
 
                 Images.Add(tileSheet);
-                // The last pagePattern.Length characters are cut off the file name. With a
-                // 4-character pattern, a 10-character file name gives a 6-character page name. A
-                // name shorter than the pattern makes Substring throw.
-                pageNames.Add(tileSheetFile.Name.Substring(0, tileSheetFile.Name.Length - PageCache.pagePattern.Length));
+                // The page name is the file name without its extension.
+                pageNames.Add(Path.GetFileNameWithoutExtension(tileSheetFile.Name));
                 // Despite the list's name, this holds each sheet's height in pixels.
                 pageIndices.Add(tileSheet.Height);
 
-                fileComboBox.Properties.Items.Add(tileSheetFile.Name.Substring(0, tileSheetFile.Name.Length - PageCache.pagePattern.Length));
+                fileComboBox.Properties.Items.Add(Path.GetFileNameWithoutExtension(tileSheetFile.Name));
             }
 
             // With no page files, DefaultLabel stays null.

@@ -82,7 +82,7 @@ namespace App
 			}
 			foreach (FileInfo fileInfo in enumerable)
 			{
-				listMaps.Items.Add(fileInfo.Name.Substring(0, fileInfo.Name.Length - ".".Length));
+				listMaps.Items.Add(Path.GetFileNameWithoutExtension(fileInfo.Name));
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace App
 			{
 				// Lower-casing both sides makes this a case-insensitive substring test; an empty
 				// pattern never reaches here.
-				return fi.Name.Substring(0, fi.Name.Length - ".".Length).ToLower().Contains(this.Pattern.ToLower());
+				return Path.GetFileNameWithoutExtension(fi.Name).ToLower().Contains(this.Pattern.ToLower());
 			}
 		}
 	}

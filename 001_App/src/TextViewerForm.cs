@@ -44,6 +44,20 @@ public sealed partial class TextViewerForm : Form
         readmeRtf.ScrollToCaret();
     }
 
+    public void AddMessage(string text = null, Color? color = null) => AppendText(text, color);
+
+    /// <summary>
+    /// Fits the window to the text, up to the screen's working area.
+    /// </summary>
+    private void DoResize(Form form)
+    {
+        Size text = TextRenderer.MeasureText(readmeRtf.Text, readmeRtf.Font);
+        Rectangle screen = Screen.FromControl(form).WorkingArea;
+        form.ClientSize = new Size(
+            Math.Min(text.Width + SystemInformation.VerticalScrollBarWidth, screen.Width),
+            Math.Min(text.Height + readmeRtf.Font.Height, screen.Height));
+    }
+
     private void TextViewerForm_Load(object sender, EventArgs e)
     {
         DoResize(this);

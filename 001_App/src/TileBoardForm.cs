@@ -8,6 +8,9 @@ namespace App {
     /// </summary>
     private const int _imageSize = 512;
     private readonly MainForm _mainForm;
+    public Label PartLabel => this.TitleLabel;
+    public TextBox ElementLabel => this.InputBox;
+    public Label DetailsLabel => this.ResultLabel;
     public TileBoardForm(MainForm mainForm) {
       this.InitializeComponent();
       this._mainForm = mainForm;
