@@ -22,7 +22,6 @@ namespace App
         public HelpForm(MainForm mainForm)
         {
             Text = "Help";
-            Owner = mainForm;
             StartPosition = FormStartPosition.CenterParent;
         }
     }
