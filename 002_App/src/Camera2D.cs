@@ -64,6 +64,8 @@ public sealed class Camera2D
         Matrix.CreateScale(new Vector3(Zoom, Zoom, EmbeddedData.ReadFloat(4308))) *
         Matrix.CreateTranslation(new Vector3(ViewportCenter, EmbeddedData.ReadFloat(4312)));
 
+    public Matrix Transform => TransformMatrix;
+
     public void AdjustZoom(float amount)
     {
         Zoom += amount;

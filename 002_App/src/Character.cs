@@ -180,14 +180,14 @@ namespace App
 
             // Opposing keys cancel out: holding Up with Down, or Left with Right, leaves the
             // character idle even though a direction is pressed.
-            if (input.UpPressed() && input.DownPressed() || input.LeftPressed() && input.RightPressed())
+            if (input.UpPressed && input.DownPressed || input.LeftPressed && input.RightPressed)
             {
                 State = CharacterState.Idle;
             }
 
             if (State != CharacterState.Idle)
             {
-                if (input.UpPressed())
+                if (input.UpPressed)
                 {
                     if (!movementInput.Contains((int)SpriteDirection.Up))
                     {
@@ -195,7 +195,7 @@ namespace App
                     }
                 }
 
-                if (input.DownPressed())
+                if (input.DownPressed)
                 {
                     if (!movementInput.Contains((int)SpriteDirection.Down))
                     {
@@ -203,7 +203,7 @@ namespace App
                     }
                 }
 
-                if (input.LeftPressed())
+                if (input.LeftPressed)
                 {
                     if (!movementInput.Contains((int)SpriteDirection.Left))
                     {
@@ -211,7 +211,7 @@ namespace App
                     }
                 }
 
-                if (input.RightPressed())
+                if (input.RightPressed)
                 {
                     if (!movementInput.Contains((int)SpriteDirection.Right))
                     {
@@ -219,7 +219,7 @@ namespace App
                     }
                 }
 
-                if (!input.UpPressed())
+                if (!input.UpPressed)
                 {
                     if (movementInput.Contains((int)SpriteDirection.Up))
                     {
@@ -227,7 +227,7 @@ namespace App
                     }
                 }
 
-                if (!input.DownPressed())
+                if (!input.DownPressed)
                 {
                     if (movementInput.Contains((int)SpriteDirection.Down))
                     {
@@ -235,7 +235,7 @@ namespace App
                     }
                 }
 
-                if (!input.LeftPressed())
+                if (!input.LeftPressed)
                 {
                     if (movementInput.Contains((int)SpriteDirection.Left))
                     {
@@ -243,7 +243,7 @@ namespace App
                     }
                 }
 
-                if (!input.RightPressed())
+                if (!input.RightPressed)
                 {
                     if (movementInput.Contains((int)SpriteDirection.Right))
                     {

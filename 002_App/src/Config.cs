@@ -45,6 +45,23 @@ public sealed class EditorConfig {
 	public bool AutoSaveMap { get => autoSaveMap; set => autoSaveMap = value; }
 	public int AutoSaveInterval { get => autoSaveInterval; set => autoSaveInterval = value; }
 	public bool IgnoreCollisions { get => ignoreCollisions; set => ignoreCollisions = value; }
+
+	// MainGame's names for four of the window locations above; they are saved under those keys.
+	[JsonIgnore] public Vector2 EditorLocation { get => MapEditorMainWindow; set => MapEditorMainWindow = value; }
+	[JsonIgnore] public Vector2 TilesWindowLocation { get => TileInfo; set => TileInfo = value; }
+	[JsonIgnore] public Vector2 BrushWindowLocation { get => PlacementMode; set => PlacementMode = value; }
+	[JsonIgnore] public Vector2 PropertiesWindowLocation { get => MapProperties; set => MapProperties = value; }
+	public Vector2 LayersWindowLocation { get; set; }
+	public Vector2 PropertiesWindowSize { get; set; }
+	public string MapDirectory { get; set; }
+	public string TileDirectory { get; set; }
+	public string CharacterDirectory { get; set; }
+	public bool ShowPaths { get; set; }
+	public bool SnapToGrid { get; set; }
+	public bool ShowBackground { get; set; }
+	public bool ShowForeground { get; set; }
+	public bool ShowOverlay { get; set; }
+	public int SelectedTool { get; set; }
 }
 
 public static class ConfigStore {

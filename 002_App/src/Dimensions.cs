@@ -7,4 +7,11 @@ public struct Dimensions
 {
     public int X { get; set; }
     public int Y { get; set; }
+    public int Width => X;
+    public int Height => Y;
+
+    /// <summary>
+    /// The current resolution, which StartupManager.SetupResolution sets.
+    /// </summary>
+    public static Dimensions Screen => DisplaySettings.CurrentResolutionDimensions;
 }

@@ -59,6 +59,8 @@ public static class DisplaySettings
         set => _currentResolution = value;
     }
 
+    public static ResolutionPreset Current { get => CurrentResolution; set => CurrentResolution = value; }
+
     /// <summary>
     /// Set separately from CurrentResolution; nothing here keeps the two in step.
     /// </summary>

@@ -1,4 +1,3 @@
-using Cannoli.MapEditor;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,7 @@ using System.Windows.Forms;
 
 namespace App
 {
-    public sealed class EditorForm : Form
+    public sealed partial class EditorForm : Form
     {
         public const int WmVScroll = 277;
         public const int SbBottom = 7;

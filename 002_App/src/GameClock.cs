@@ -70,6 +70,8 @@ namespace App
         /// </summary>
         private TimeStamp Time;
 
+        public static bool VerticalSync { get; set; }
+
         /// <summary>
         /// Create a new clock, specifying the starting offset the day will rotate at.
         /// </summary>

@@ -52,6 +52,14 @@ namespace App
 
         private SpriteFont SpriteFont { get; }
 
+        public bool IsClickable { get; set; }
+
+        public bool ShowBackground { get; set; }
+
+        private Texture2D ImgTexture => Texture;
+
+        private Vector2 Size => new Vector2(Width, Height);
+
         public override void Draw(SpriteBatch spriteBatch)
         {
             // With no label nothing is drawn, not even the texture.

@@ -4,8 +4,8 @@ using Microsoft.Xna.Framework.Input;
 namespace App;
 
 /// <summary>
-/// Holds one player's input flags for the map editor. The device fields below are read once, when
-/// the instance is built.
+/// Holds one player's input flags for the map editor. The device fields below are read when the
+/// instance is built and again by each Update.
 /// </summary>
 public sealed class InputState(PlayerIndex controllingPlayer)
 {
@@ -70,6 +70,63 @@ public sealed class InputState(PlayerIndex controllingPlayer)
     public bool UndoKeyPressed { get; private set; } = false;
 
     public bool RedoKeyPressed { get; private set; } = false;
+
+    // The names the camera, the game and the widgets read the flags by.
+    public bool IsMoveUp => UpPressed;
+    public bool IsMoveDown => DownPressed;
+    public bool IsMoveLeft => LeftPressed;
+    public bool IsMoveRight => RightPressed;
+    public bool IsMoveUpAlt => TiltUpPressed;
+    public bool IsMoveDownAlt => TiltDownPressed;
+    public bool IsMoveLeftAlt => PanLeftPressed;
+    public bool IsMoveRightAlt => PanRightPressed;
+    public bool IsFastMove => RunButtonPressed;
+    public bool IsZoomIn => ZoomInPressed;
+    public bool IsZoomOut => ZoomOutPressed;
+    public bool IsZoomReset => CenterCameraPressed;
+    public bool LeftClicked => LmbClicked;
+    public MouseState CurrentMouseState => MouseState;
+    public Vector2 MousePosition => RelativeMousePosition;
+
+    public bool AnyDirectionPressed() => UpPressed || DownPressed || LeftPressed || RightPressed;
+
+    /// <summary>
+    /// Reads the keyboard, mouse and gamepad once a frame and sets every flag by the key its help
+    /// label names (tilt and pan by the arrow keys of the number pad, zoom also by the wheel). A
+    /// click is the frame the left button goes down. The mouse position is turned into map pixels,
+    /// the inverse of the (mapPixel - TopLeftMapPixel) * Zoom the map is drawn with.
+    /// </summary>
+    public void Update()
+    {
+        _keyboardState = Keyboard.GetState();
+        _gamePadState = GamePad.GetState(ControllingPlayer);
+        MouseState = Mouse.GetState();
+        UpPressed = IsDown(Keys.Up, Buttons.LeftThumbstickUp);
+        DownPressed = IsDown(Keys.Down, Buttons.LeftThumbstickDown);
+        LeftPressed = IsDown(Keys.Left, Buttons.LeftThumbstickLeft);
+        RightPressed = IsDown(Keys.Right, Buttons.LeftThumbstickRight);
+        UndoKeyPressed = _keyboardState.IsKeyDown(Keys.X);
+        RedoKeyPressed = _keyboardState.IsKeyDown(Keys.Y);
+        LmbPressed = MouseState.LeftButton == ButtonState.Pressed;
+        LmbClicked = LmbPressed && _lastMouseState.LeftButton == ButtonState.Released;
+        RmbPressed = MouseState.RightButton == ButtonState.Pressed;
+        ZoomInPressed = _keyboardState.IsKeyDown(Keys.OemPlus) || _keyboardState.IsKeyDown(Keys.Add) || MouseState.ScrollWheelValue > _lastScrollWheelValue;
+        ZoomOutPressed = _keyboardState.IsKeyDown(Keys.OemMinus) || _keyboardState.IsKeyDown(Keys.Subtract) || MouseState.ScrollWheelValue < _lastScrollWheelValue;
+        ControlPressed = _keyboardState.IsKeyDown(Keys.LeftControl);
+        ActionButtonPressed = IsDown(Keys.Space, Buttons.A);
+        RunButtonPressed = IsDown(Keys.LeftShift, Buttons.B);
+        EscapeButtonPressed = IsDown(Keys.Escape, Buttons.Start);
+        TiltUpPressed = _keyboardState.IsKeyDown(Keys.NumPad8);
+        TiltDownPressed = _keyboardState.IsKeyDown(Keys.NumPad2);
+        PanLeftPressed = IsDown(Keys.NumPad4, Buttons.LeftShoulder);
+        PanRightPressed = IsDown(Keys.NumPad6, Buttons.RightShoulder);
+        CenterCameraPressed = IsDown(Keys.Q, Buttons.Y);
+        RelativeMousePosition = new Vector2(MouseState.X, MouseState.Y) / MainGame.MainCamera.Zoom + MainGame.TopLeftMapPixel;
+        _lastMouseState = MouseState;
+        _lastScrollWheelValue = MouseState.ScrollWheelValue;
+    }
+
+    private bool IsDown(Keys key, Buttons button) => _keyboardState.IsKeyDown(key) || _gamePadState.IsButtonDown(button);
 
     public bool HasCameraCommand()
     {

@@ -27,6 +27,9 @@ namespace App
         /// The brightness of this LightSource.
         /// </summary>
         public float Brightness { get; set; }
+        public bool Enabled => IsActive;
+        public int Size => Diameter;
+        public float Intensity => Brightness;
 
         /// <summary>
         /// Create a new LightSource instance with a colour, size, brightness, and enabled state.

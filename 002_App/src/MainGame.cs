@@ -237,6 +237,7 @@ namespace App
 			_editorForm.ShowPathsCheckBox.CheckedChanged += new EventHandler(OnShowPathsCheckedChanged);
 			_editorForm.ToolChanged += OnToolChanged;
 			_editorForm.VisibilityToggled += OnVisibilityToggled;
+			_editorForm.Show();
 
 			// The game window is a Form only on the Windows Forms platform. When the cast gives
 			// null, the sync and dispose handlers are not attached.
@@ -660,6 +661,20 @@ namespace App
 		}
 
 		/// <summary>
+		/// Called by the game loop before each Draw: input first, so the camera, the windows and
+		/// the debug text all see this frame's input.
+		/// </summary>
+		protected override void Update(GameTime gameTime)
+		{
+			_input.Update();
+			MainCamera.HandleMovement(_input);
+			_windowManager.UpdateWindows(gameTime);
+			UpdateDebugText(gameTime);
+			_clock.AdvanceTime();
+			base.Update(gameTime);
+		}
+
+		/// <summary>
 		/// Builds a renderer for the current map. It reuses the existing TileSet by swapping its
 		/// texture rather than creating a new one each time. The sprite renderer must already
 		/// exist.
@@ -718,6 +733,14 @@ namespace App
 		public void CloseForm()
 		{
 			GameForm.Close();
+		}
+
+		/// <summary>
+		/// Gives keyboard input back to the game window.
+		/// </summary>
+		public void ReturnFocus()
+		{
+			GameForm.Activate();
 		}
 
 		/// <summary>

@@ -88,6 +88,11 @@ namespace App
         public Action Clicked { get; set; }
         public Action MouseOver { get; set; }
         public Action MouseLeave { get; set; }
+        public Action Idle { get; set; }
+        public Action Pressed { get; set; }
+        public Action Released { get; set; }
+        public Action Hovered { get => MouseOver; set => MouseOver = value; }
+        public Action Unhovered { get => MouseLeave; set => MouseLeave = value; }
     }
 
     /// <summary>
@@ -322,7 +327,7 @@ namespace App
             : base(Parent, X, Y, Rect, Background, Alpha, Name)
         {
             // The caption comes from string resource 2385 in black, whatever is passed as Text.
-            AddChild(new ImageWithLabel(this, 0, 0, Vector2.Zero, new StyledText(StringResources.ReadString(2385), Color.Black), null, ""));
+            AddChild(new ImageWithLabel(this, 0, 0, Vector2.Zero, new StyledText(StringResources.ReadString(2385), Parent.Font) { Color = Color.Black }, null, ""));
         }
 
         internal ImageWithLabel Title { get; set; }

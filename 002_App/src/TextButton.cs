@@ -14,7 +14,7 @@ namespace App
         public TextButton(UiElement parent, int width, int height, Vector2 position, string text, Texture2D texture = null, string title = "")
             : base(parent, width, height, position, texture, title)
         {
-            this.ButtonUiText = new StyledText(text, Parent.Settings.ButtonFont);
+            this.ButtonUiText = new StyledText(text, Parent.Parent.Font);
 
             _text = this.ButtonUiText.Text;
             _spriteFont = this.ButtonUiText.Font;
@@ -60,6 +60,8 @@ namespace App
         }
 
         private SpriteFont SpriteFont => _spriteFont;
+
+        public bool UseTexture { get; set; }
 
         public override void Draw(SpriteBatch spriteBatch)
         {

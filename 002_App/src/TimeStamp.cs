@@ -45,6 +45,7 @@ namespace App
         /// </summary>
         public string MonthName => this.monthNames[this.Month];
         public int Date { get => this.date; set => this.date = value; }
+        public int Weekday { get => this.date; set => this.date = value; }
         public int Month { get => this.month; set => this.month = value; }
         public string FormatTwelveHour()
         {

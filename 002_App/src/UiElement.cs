@@ -79,6 +79,7 @@ namespace App
       get { return opacity; }
       set { opacity = value; }
     }
+    public float Alpha => Opacity;
     public bool Visible
     {
       get { return visible; }

@@ -93,7 +93,7 @@ namespace App {
             else {
                 // With no texture given, a 1x1 white pixel is created so the Color tint alone
                 // decides what is drawn.
-                Texture = new Texture2D(Parent.Game.GraphicsDevice, 1, 1);
+                Texture = new Texture2D(Parent.Parent.GraphicsDevice, 1, 1);
                 Color[] data = new Color[1 * 1];
                 data[0] = Color.White;
                 Texture.SetData(data);

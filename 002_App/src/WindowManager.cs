@@ -49,7 +49,7 @@ namespace App
         {
             foreach (var window in Windows)
             {
-                if (window.IsVisible)
+                if (window.Visible)
                     window.Draw(spriteBatch);
             }
         }
@@ -57,7 +57,7 @@ namespace App
         {
             // Matches by ordinal comparison and returns the first window with that title, or null
             // if none matches.
-            return Windows.FirstOrDefault(w => string.Equals(w.Title, title));
+            return Windows.FirstOrDefault(w => string.Equals(w.Tag, title));
         }
 
     }

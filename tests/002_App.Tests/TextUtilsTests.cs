@@ -1,0 +1,17 @@
+using Xunit;
+
+namespace App.Tests
+{
+	public sealed class TextUtilsTests
+	{
+		[Theory]
+		[InlineData("a  b", 2)]
+		[InlineData(" one two ", 2)]
+		[InlineData("tab\tand\nnewline", 1)]
+		[InlineData("", 0)]
+		public void CountLongWordsCountsTheNonEmptyPiecesBetweenSpaces(string text, int words)
+		{
+			Assert.Equal(words, TextUtils.CountLongWords(text));
+		}
+	}
+}
