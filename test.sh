@@ -21,6 +21,7 @@ passed=0; failed=0
 for project in tests/*/*.Tests.csproj; do
   name=$(basename "$project" .csproj)
   dir=$(dirname "$project")/bin/Debug/net48
+  rm -f "$dir/results.xml"
   xvfb-run -a mono "$runner" "$dir/$name.dll" -noshadow -xml "$dir/results.xml" || true
   read -r p f < <(python3 -c 'import sys,xml.etree.ElementTree as E
 a=E.parse(sys.argv[1]).getroot().findall("assembly")
