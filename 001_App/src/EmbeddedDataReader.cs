@@ -7,9 +7,9 @@ namespace App
 {
     public static class EmbeddedDataReader
     {
-        public static int ReadInt32(int slot) => throw Missing(nameof(EmbeddedDataReader) + "." + nameof(ReadInt32), slot);
-        public static float ReadSingle(int slot) => throw Missing(nameof(EmbeddedDataReader) + "." + nameof(ReadSingle), slot);
-        public static double ReadDouble(int slot) => throw Missing(nameof(EmbeddedDataReader) + "." + nameof(ReadDouble), slot);
+        public static int ReadInt32(int slot) => throw Missing("EmbeddedDataReader.ReadInt32", slot);
+        public static float ReadSingle(int slot) => throw Missing("EmbeddedDataReader.ReadSingle", slot);
+        public static double ReadDouble(int slot) => throw Missing("EmbeddedDataReader.ReadDouble", slot);
 
         internal static MissingManifestResourceException Missing(string reader, int slot) =>
             new MissingManifestResourceException(
@@ -19,7 +19,7 @@ namespace App
     public static class EmbeddedStringReader
     {
         public static string ReadPrefixedString(int slot) =>
-            throw EmbeddedDataReader.Missing(nameof(EmbeddedStringReader) + "." + nameof(ReadPrefixedString), slot);
+            throw EmbeddedDataReader.Missing("EmbeddedStringReader.ReadPrefixedString", slot);
     }
 
     /// <summary>String slot n of the table.</summary>

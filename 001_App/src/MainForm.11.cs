@@ -90,8 +90,9 @@ namespace App
 
         private static AreaRecord LoadMap(string name)
         {
-            AreaRecord map = JsonConvert.DeserializeObject<AreaRecord>(File.ReadAllText(TileMath.MapPath(name)));
-            map.FilePath = TileMath.MapPath(name);
+            string path = TileMath.MapPath(name);
+            AreaRecord map = JsonConvert.DeserializeObject<AreaRecord>(File.ReadAllText(path));
+            map.FilePath = path;
             return map;
         }
 
