@@ -4,12 +4,12 @@ using System.Linq;
 
 namespace App
 {
-    /// <summary>Adds an attribute to a map's list only when the list doesn't hold it yet.</summary>
+    /// <summary>Adds an attribute to a map's list only when the list holds none of its name yet.</summary>
     public class CellState
     {
         public AttributeDefinition Target;
 
-        public bool Matches(AttributeDefinition attribute) => attribute != Target;
+        public bool Matches(AttributeDefinition attribute) => attribute.Name != Target.Name;
     }
 
     /// <summary>Finds the area definition with the given name.</summary>

@@ -61,13 +61,14 @@ namespace App
             OnBoardChanged(EventArgs.Empty);
         }
 
-        /// <summary>Loads the map with this name into Grid, with its area and attributes.</summary>
+        /// <summary>Loads the map with this name into Grid, with its area and attributes, and rebuilds the mark picker.</summary>
         public void OpenPage(string name)
         {
             Grid = LoadMap(name);
             Text = EmbeddedStringReader.ReadPrefixedString(2952) + Grid.Name;
             PageCache.AddArea(Grid);
             PageCache.LoadAttributeDefinitions(Grid);
+            LoadImages();
             MapEditorActionQueue.Clear();
             MapEditorActionQueuePosition = 0;
             LastChanged = null;

@@ -1,5 +1,7 @@
+using Newtonsoft.Json;
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace App
@@ -7,7 +9,8 @@ namespace App
     /// <summary>
     /// The map-editor part of EditorForm, the one MainGame builds: the editor window with its view
     /// options, tools and map, and the tiles, brush, properties and layers windows shown with it.
-    /// Closing the editor window asks the game to exit.
+    /// Open map loads a map file from MapDirectory, saved as JSON. Closing the editor window asks
+    /// the game to exit.
     /// </summary>
     public sealed partial class EditorForm
     {
@@ -23,6 +26,8 @@ namespace App
         public CheckBox BackgroundCheckBox { get; } = new CheckBox { Text = "Background" };
         public CheckBox ForegroundCheckBox { get; } = new CheckBox { Text = "Foreground" };
         public CheckBox OverlayCheckBox { get; } = new CheckBox { Text = "Overlay" };
+        public CheckBox AllLayersCheckBox { get; } = new CheckBox { Text = "All layers" };
+        public ToolStripMenuItem OpenMapMenuItem { get; } = new ToolStripMenuItem("Open map...");
         public ToolStripMenuItem ShowGridMenuItem { get; } = new ToolStripMenuItem("Show grid");
         public ToolStripButton PaintToolButton { get; } = new ToolStripButton("Paint");
         public ToolStripButton EraseToolButton { get; } = new ToolStripButton("Erase");
@@ -52,8 +57,19 @@ namespace App
                 window.StartPosition = FormStartPosition.Manual;
             Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Controls = { ShowGridCheckBox, SnapToGridCheckBox, ShowPathsCheckBox, ShowCollisionCheckBox, ShowObjectsCheckBox } });
             Controls.Add(new ToolStrip(PaintToolButton, EraseToolButton, FillToolButton, SelectToolButton, PickToolButton));
-            Controls.Add(new MenuStrip { Items = { new ToolStripMenuItem("View", null, ShowGridMenuItem) } });
-            LayersWindow.Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Controls = { BackgroundCheckBox, ForegroundCheckBox, OverlayCheckBox } });
+            Controls.Add(new MenuStrip { Items = { new ToolStripMenuItem("File", null, OpenMapMenuItem), new ToolStripMenuItem("View", null, ShowGridMenuItem) } });
+            LayersWindow.Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Controls = { BackgroundCheckBox, ForegroundCheckBox, OverlayCheckBox, AllLayersCheckBox } });
+            AllLayersCheckBox.CheckedChanged += (sender, e) => VisibilityToggled?.Invoke(this, AllLayersCheckBox.Checked);
+            OpenMapMenuItem.Click += (sender, e) =>
+            {
+                using (var dialog = new OpenFileDialog { InitialDirectory = MapDirectory })
+                {
+                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                        return;
+                    Map = JsonConvert.DeserializeObject<TileMap>(File.ReadAllText(dialog.FileName));
+                    MapLoaded?.Invoke(this, EventArgs.Empty);
+                }
+            };
             ShowGridMenuItem.Click += (sender, e) => ShowGridCheckBox.Checked = !ShowGridCheckBox.Checked;
             // Each tool's number is the one MainGame restores that tool's button by.
             ToolStripButton[] tools = { PaintToolButton, EraseToolButton, FillToolButton, SelectToolButton, PickToolButton };

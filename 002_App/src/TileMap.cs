@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 namespace App
 {
 	/// <summary>
-	/// A map of Width by Height cells, reached as Tiles[x][y].
+	/// A map of Width by Height cells, reached as Tiles[x][y]. A map file is this class as JSON.
 	/// </summary>
 	public sealed class TileMap
 	{
@@ -24,7 +24,8 @@ namespace App
 
 		public int Width { get; }
 		public int Height { get; }
-		public MapTile[][] Tiles { get; }
+		[Newtonsoft.Json.JsonProperty]
+		public MapTile[][] Tiles { get; private set; }
 		public string GroundTextureName { get; set; }
 		public string FringeTextureName { get; set; }
 		public string GroundColorTextureName { get; set; }
@@ -110,6 +111,10 @@ namespace App
 	{
 		public static ContentManager Content { get; set; }
 		public static List<string> Tilesets => MainGame.TileSheetNames;
-		public static Microsoft.Xna.Framework.Vector2 CameraOffset { get; set; }
+		public static Microsoft.Xna.Framework.Vector2 CameraOffset
+		{
+			get => MainGame.TopLeftMapPixel;
+			set => MainGame.TopLeftMapPixel = value;
+		}
 	}
 }
