@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
+using Newtonsoft.Json;
 
 namespace App
 {
@@ -24,7 +25,7 @@ namespace App
 
 		public int Width { get; }
 		public int Height { get; }
-		[Newtonsoft.Json.JsonProperty]
+		[JsonProperty]
 		public MapTile[][] Tiles { get; private set; }
 		public string GroundTextureName { get; set; }
 		public string FringeTextureName { get; set; }
