@@ -239,6 +239,20 @@ namespace App
 			_editorForm.VisibilityToggled += OnVisibilityToggled;
 			_editorForm.Show();
 
+			//Console window, placed and shown as the config says
+			var console = new EditorForm(this);
+			console.AlignContents(DisplaySettings.Current);
+			console.Location = new System.Drawing.Point((int)config.Console.X, (int)config.Console.Y);
+			var consoleSize = new System.Drawing.Size((int)config.ConsoleSize.X, (int)config.ConsoleSize.Y);
+			if (!consoleSize.IsEmpty)
+			{
+				console.Size = consoleSize;
+			}
+			if (config.ShowConsole)
+			{
+				console.Show();
+			}
+
 			// The game window is a Form only on the Windows Forms platform. When the cast gives
 			// null, the sync and dispose handlers are not attached.
 			GameForm = Control.FromHandle(Window.Handle) as Form;
