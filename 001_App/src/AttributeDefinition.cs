@@ -45,8 +45,8 @@ namespace App
     }
 
     /// <summary>
-    /// A kind of area a map can belong to. Stored as JSON named DirectoryName_Name.sarea; LoadAreas
-    /// reads the files whose DirectoryName is "Area".
+    /// A kind of area a map can belong to. Stored as JSON named DirectoryName_Name.sarea, which
+    /// LoadAreas reads back.
     /// </summary>
     public class AreaDefinition
     {

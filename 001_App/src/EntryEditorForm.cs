@@ -45,7 +45,11 @@ namespace App
 
         private void LoadDefinition(AttributeDefinition definition)
         {
-            this.currentDefinition = definition;
+            // The editor works on a copy of the items, so a cancel leaves the stored definition as
+            // it was; saving hands the copy's items to the stored definition.
+            this.currentDefinition = new AttributeDefinition();
+            this.currentDefinition.Name = definition.Name;
+            this.currentDefinition.Items = definition.Items.Select(item => new ItemRecord { Name = item.Name, IsOptional = item.IsOptional }).ToList();
             // A definition with no colour gets a fallback colour read from embedded data.
             ColorRgb color = definition.Color ?? new ColorRgb(
                 (byte)EmbeddedDataReader.ReadInt32(788),
@@ -56,8 +60,8 @@ namespace App
             this.codeTextBox.Text = definition.Code;
             this.flagCheckBox.Checked = definition.Flag;
             this.colorEdit.Color = Color.FromArgb(color.R, color.G, color.B);
-            // A fresh BindingSource over the definition's own Items means grid edits and row
-            // removals change that collection directly.
+            // A fresh BindingSource over the copied Items means grid edits and row removals change
+            // only the copy.
             BindingSource itemsSource = new BindingSource();
             itemsSource.DataSource = this.currentDefinition.Items;
             this.itemsGrid.DataSource = itemsSource;

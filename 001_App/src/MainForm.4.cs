@@ -48,8 +48,6 @@ namespace App {
 									}
 								}
 							}
-							points.Add(new Point(i, j));
-							elements.Add(Grid.Tiles[i][j]);
 						}
 					}
 				}

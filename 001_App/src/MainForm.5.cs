@@ -221,7 +221,10 @@ namespace App
 
 		private void OnShowDialogClick(object sender, EventArgs e)
 		{
-			new OptionsDialog().ShowDialog();
+			using (OptionsDialog dialog = new OptionsDialog())
+			{
+				dialog.ShowDialog();
+			}
 		}
 
 		private void OnToggleFirstOption(object sender, EventArgs e)

@@ -26,7 +26,7 @@ namespace App
 
 
             Queue<(Cell, Point)> queue = new Queue<(Cell, Point)>();
-            queue.Enqueue((Grid, new Point(0, 4096)));
+            queue.Enqueue((Grid, new Point(0, 0)));
 
 
             // The start cell's Value is added before the loop, so it is already in the set when
@@ -69,8 +69,12 @@ namespace App
                 // The position uses the origin from before this tile's adjustment, so any origin
                 // shift below affects only tiles placed later. expand: true lets the canvas grow
                 // past its current bounds.
+                Image previous = old;
                 old = old.Insert(current, (p.X + originX) * Grid.Width * TILE_SIZE,
                     (p.Y + originY) * Grid.Height * TILE_SIZE, expand: true);
+                // The merged image holds its own references to both inputs.
+                previous.Dispose();
+                current.Dispose();
                 // With EXPAND_MIN - p.X - originX = 3, originX rises by 3, which brings this
                 // tile's sum up to EXPAND_MIN.
                 if (p.X + originX < EXPAND_MIN)
@@ -93,6 +97,7 @@ namespace App
                 _ = Directory.CreateDirectory(PageCache.areaDirectory);
             }
             old.WriteToFile(fileName);
+            old.Dispose();
             // The per-tile files are deleted only after the merged image is written, together with
             // their folder.
             Directory.Delete(outDir, true);

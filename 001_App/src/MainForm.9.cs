@@ -106,9 +106,10 @@ namespace App {
         }
 
         void ApplyLayoutFromInputs(object sender, EventArgs e) {
-            // Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
-            // outside the Int32 range, and neither is caught here.
-            Location = new Point(Convert.ToInt32(FirstBox.Text), Convert.ToInt32(SecondBox.Text));
+            // Text that is not an Int32 in either box leaves the window where it is.
+            if (int.TryParse(FirstBox.Text, out int x) && int.TryParse(SecondBox.Text, out int y)) {
+                Location = new Point(x, y);
+            }
             FirstBox.Enabled = EmbeddedDataReader.ReadInt32(3956) != 0;
             SecondBox.Enabled = EmbeddedDataReader.ReadInt32(3960) != 0;
         }
@@ -122,22 +123,23 @@ namespace App {
             } catch {
                 SetStatus(EmbeddedStringReader.ReadPrefixedString(7343), Color.Red);
                 // Parse failure and a value below the minimum both reset the box to the same
-                // stored text.
+                // stored text, and num to the stored default.
                 FirstBox.Text = EmbeddedStringReader.ReadPrefixedString(7418);
             }
             if (num < EmbeddedDataReader.ReadInt32(3968)) {
                 SetStatus(EmbeddedStringReader.ReadPrefixedString(7421), Color.Red);
                 FirstBox.Text = EmbeddedStringReader.ReadPrefixedString(7418);
+                num = EmbeddedDataReader.ReadInt32(3964);
             }
             int num2;
-            // Over the limit, the box text is set to Grid.Width, but num itself is left as parsed.
+            // Over the limit, the box text and num are both set to Grid.Width.
             if (num > Grid.Width) {
                 // Passes no color, unlike the red used for the parse and minimum errors.
                 string text = EmbeddedStringReader.ReadPrefixedString(7530);
                 Color? color = default;
                 SetStatus(text, color);
                 TextBox textBox = FirstBox;
-                num2 = Grid.Width;
+                num = num2 = Grid.Width;
                 textBox.Text = num2.ToString();
             }
             MainForm owner = this;
@@ -158,16 +160,16 @@ namespace App {
             if (num < EmbeddedDataReader.ReadInt32(3976)) {
                 SetStatus(EmbeddedStringReader.ReadPrefixedString(7763), Color.Red);
                 SecondBox.Text = EmbeddedStringReader.ReadPrefixedString(7418);
+                num = EmbeddedDataReader.ReadInt32(3972);
             }
             int num2;
-            // Over the limit, the box text is set to Grid.Height, but num itself is left as
-            // parsed.
+            // Over the limit, the box text and num are both set to Grid.Height.
             if (num > Grid.Height) {
                 string text = EmbeddedStringReader.ReadPrefixedString(7872);
                 Color? color = default;
                 SetStatus(text, color);
                 TextBox textBox = SecondBox;
-                num2 = Grid.Height;
+                num = num2 = Grid.Height;
                 textBox.Text = num2.ToString();
             }
             MainForm owner = this;

@@ -244,7 +244,7 @@ namespace App
 
                 // Image.FromFile keeps the file locked while the image is alive and throws if the
                 // file is missing or is not an image format it can read.
-                var tileSheet = Image.FromFile(Path.Combine(PageCache.dataDirectory, AppStrings.AssetsDirectoryName, tileSheetName));
+                var tileSheet = Image.FromFile(Path.Combine(PageCache.dataDirectory, tileSheetName));
 
                 Images.Add(tileSheet);
                 // The page name is the file name without its extension.

@@ -122,10 +122,9 @@ namespace App
                 var result = Directory.CreateDirectory(TileMath.AreaPath);
             }
 
-            // Only files whose names start with "Area_" are read, while SaveAreas names files
-            // DirectoryName + "_" + Name, so a saved area reloads only when its DirectoryName is
-            // "Area".
-            FileInfo[] inf = directory.GetFiles("Area_*.sarea");
+            // Every area file is read, since SaveAreas names files DirectoryName + "_" + Name
+            // whatever the DirectoryName.
+            FileInfo[] inf = directory.GetFiles("*.sarea");
             for (int i = 0; i < inf.Length; i += 1)
             {
                 FileInfo file = inf[i];

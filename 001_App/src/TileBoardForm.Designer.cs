@@ -80,13 +80,13 @@ namespace App {
       // 
       // groupBox_Details
       // 
-      this.groupBox_Details.Controls.Add(this.label_Blue);
-      this.groupBox_Details.Controls.Add(this.label_Green);
-      this.groupBox_Details.Controls.Add(this.TitleLabel);
-      this.groupBox_Details.Controls.Add(this.label_Red);
-      this.groupBox_Details.Controls.Add(this.label_Id);
-      this.groupBox_Details.Controls.Add(this.label_Width);
-      this.groupBox_Details.Controls.Add(this.label_Height);
+      this.groupBox_Colors.Controls.Add(this.label_Blue);
+      this.groupBox_Colors.Controls.Add(this.label_Green);
+      this.Controls.Add(this.TitleLabel);
+      this.groupBox_Colors.Controls.Add(this.label_Red);
+      this.Controls.Add(this.label_Id);
+      this.groupBox_Colors.Controls.Add(this.label_Width);
+      this.groupBox_Colors.Controls.Add(this.label_Height);
       this.groupBox_Details.Controls.Add(this.label_Fancy);
       this.groupBox_Details.Controls.Add(this.pictureBox_Fancy);
       this.groupBox_Details.Controls.Add(this.label_Type);

@@ -45,7 +45,6 @@ namespace App
     public static class AppStrings
     {
         public const string TileMapFormatPattern = "{0}";
-        public const string AssetsDirectoryName = "Assets";
         public const int MapEditorGraphicsPanelOffsetX = 0;
         public const int MapEditorGraphicsPanelOffsetY = 0;
         public const int MapEditorDarknessMaximumLevel = 10;

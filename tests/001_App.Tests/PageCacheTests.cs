@@ -88,17 +88,17 @@ namespace App.Tests
         }
 
         [Fact]
-        public void LoadAreas_ReadsOnlyAreaFiles()
+        public void LoadAreas_ReadsTheAreaFilesOfEveryDirectoryName()
         {
             File.WriteAllText(Path.Combine(TileMath.AreaPath, "Area_" + unique + ".sarea"),
-                JsonConvert.SerializeObject(new AreaDefinition { Name = "in" + unique }));
+                JsonConvert.SerializeObject(new AreaDefinition { Name = "area" + unique }));
             File.WriteAllText(Path.Combine(TileMath.AreaPath, "Town_" + unique + ".sarea"),
-                JsonConvert.SerializeObject(new AreaDefinition { Name = "out" + unique, DirectoryName = "Town" }));
+                JsonConvert.SerializeObject(new AreaDefinition { Name = "town" + unique, DirectoryName = "Town" }));
 
             PageCache.LoadAreas();
 
-            Assert.NotNull(PageCache.FindAreaByName("in" + unique));
-            Assert.Null(PageCache.FindAreaByName("out" + unique));
+            Assert.NotNull(PageCache.FindAreaByName("area" + unique));
+            Assert.NotNull(PageCache.FindAreaByName("town" + unique));
         }
 
         [Fact]
