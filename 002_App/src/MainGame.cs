@@ -579,14 +579,15 @@ namespace App
 		}
 
 		/// <summary>
-		/// Size is saved in every state, including minimized. Initialize applies it back only when
-		/// it is not empty.
+		/// Size is saved unless the window is minimized. Initialize applies it back only when it is
+		/// not empty.
 		/// </summary>
 		private static void OnPropertiesWindowSizeChanged(object sender, EventArgs e)
 		{
 			EditorConfig config = ConfigStore.Config;
 			Form window = (Form)sender;
-			config.PropertiesWindowSize = new Vector2(window.Size.Width, window.Size.Height);
+			if (window.WindowState != FormWindowState.Minimized)
+				config.PropertiesWindowSize = new Vector2(window.Size.Width, window.Size.Height);
 		}
 
 		private static void OnPropertiesWindowLocationChanged(object sender, EventArgs e)
@@ -754,7 +755,7 @@ namespace App
 		/// </summary>
 		public void ReturnFocus()
 		{
-			GameForm.Activate();
+			GameForm?.Activate();
 		}
 
 		/// <summary>
@@ -797,8 +798,9 @@ namespace App
 			if (_editorForm.Map != null)
 			{
 				// The selector is drawn only while the game window has focus, so it does not
-				// linger while a tool window is in use.
-				if (GameForm.Focused)
+				// linger while a tool window is in use. A game window that is not a Form is
+				// taken as focused.
+				if (GameForm == null || GameForm.Focused)
 				{
 					if (IsMouseOverMap())
 					{

@@ -88,6 +88,7 @@ namespace App
                 }
             }
             spriteBatch.End();
+            blendState.Dispose();
             graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
             return shadowTarget;
         }
@@ -130,6 +131,7 @@ namespace App
                 }
             }
             spriteBatch.End();
+            blendState.Dispose();
             graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
             return glowTarget;
         }

@@ -139,8 +139,8 @@ namespace App
         }
 
         /// <summary>
-        /// Every slot is filled by the constructor and by Clear, so in multi-line mode this returns
-        /// ushort.MaxValue (65535), not the number of lines with text.
+        /// In multi-line mode, the number of lines with text, which InsertLine compares with
+        /// ushort.MaxValue (65535) to decide whether the oldest lines are shifted out.
         /// </summary>
         public int LineCount
         {
@@ -149,7 +149,7 @@ namespace App
                 if (!multiLine)
                     return 1;
                 else
-                    return lines.Count(line => line is not null);
+                    return lines.Count(line => line.Text != string.Empty);
             }
         }
 
@@ -182,7 +182,7 @@ namespace App
         /// <summary>
         /// Greedy word wrap. Words are split on single spaces, and each word keeps a trailing space
         /// that counts toward the width. A word wider than Width on its own still gets a line of
-        /// its own. If the first word does not fit, an empty line is emitted first.
+        /// its own.
         /// </summary>
         private StyledText[] SplitLine(StyledText originalLine)
         {
@@ -210,7 +210,9 @@ namespace App
                 }
                 else
                 {
-                    output.Add(line);
+                    // A first word wider than Width starts the first line rather than an empty one.
+                    if (line.Text != string.Empty)
+                        output.Add(line);
                     line = new(string.Empty, font);
 
                     increment = 0;
@@ -283,13 +285,13 @@ namespace App
                     return;
                 }
 
-                // Every slot with empty text is replaced by the same instance, not just the first
-                // one, and the loop keeps going after a match.
+                // The new line goes into the first slot with empty text.
                 for (int i = 0; i < ushort.MaxValue; ++i)
                 {
                     if (lines[i].Text == string.Empty)
                     {
                         lines[i] = newLine;
+                        return;
                     }
                 }
             }
@@ -321,14 +323,13 @@ namespace App
 
 
         /// <summary>
-        /// The lines are drawn at the drawing surface origin, not at Position, and the fourth
-        /// argument is passed where DrawString takes a colour.
+        /// The lines are drawn one under another from Position.
         /// </summary>
         public override void Draw(SpriteBatch spriteBatch)
         {
-            // Line height comes from the first line, so all lines are assumed to share one font
-            // height. If that height is zero, the division below fails.
-            int lineHeight = (int)lines[0].MeasureHeight();
+            // Line height comes from the box's font, so all lines are assumed to share one font
+            // height. It is measured on a space, since an empty line measures zero high.
+            int lineHeight = (int)font.MeasureString(" ").Y;
             // Rounds up, so a partly visible last row still counts. For example, a Height of 100
             // with 16-pixel lines gives 7 rows.
             int lineCount = (int)Math.Ceiling((double)Height / (double)lineHeight);
@@ -355,7 +356,7 @@ namespace App
                     spriteBatch.DrawString(
                         font,
                         lines[i].Text,
-                        new Vector2(0, 0 + (j * lineHeight)),
+                        new Vector2(Position.X, Position.Y + (j * lineHeight)),
                         ScrollBarOffset.GetSourceRectangle()
                     );
                     ++j;
@@ -368,7 +369,7 @@ namespace App
                     spriteBatch.DrawString(
                         font,
                         lines[i].Text,
-                        new Vector2(0, 0 + (j * lineHeight)),
+                        new Vector2(Position.X, Position.Y + (j * lineHeight)),
                         ScrollBarOffset.GetSourceRectangle()
                     );
                     ++j;

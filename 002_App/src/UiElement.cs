@@ -132,13 +132,15 @@ namespace App
             child.Draw(spriteBatch);
     }
     /// <summary>
-    /// Parent is assigned before AttachToParent so the child can read its parent during attach.
+    /// Parent is assigned before AttachToParent so the child can read its parent during attach. A
+    /// widget made with this element as its parent is already a child and is not added again.
     /// </summary>
     public void AddChild(Widget child)
     {
       child.Parent = this;
       child.AttachToParent();
-      children.Add(child);
+      if (!children.Contains(child))
+        children.Add(child);
     }
     public Widget FindChild(string tag)
     {

@@ -31,7 +31,7 @@ namespace Microsoft.Xna.Framework.Graphics
 		None
 	}
 
-	public class BlendState
+	public class BlendState : IDisposable
 	{
 		public static BlendState AlphaBlend { get; } = new BlendState();
 
@@ -40,6 +40,10 @@ namespace Microsoft.Xna.Framework.Graphics
 		public Blend AlphaSourceBlend { get; set; }
 		public Blend AlphaDestinationBlend { get; set; }
 		public Blend ColorSourceBlend { get; set; }
+
+		public void Dispose()
+		{
+		}
 	}
 
 	public class SamplerState

@@ -68,6 +68,16 @@ namespace App.Tests
 		}
 
 		[Fact]
+		public void AddChildKeepsAWidgetMadeForThisWindowOnce()
+		{
+			var widget = new TexturedWidget(window, 100, 50, Texture, new Vector2(10, 10));
+
+			window.AddChild(widget);
+
+			Assert.Same(widget, Assert.Single(window.children));
+		}
+
+		[Fact]
 		public void ClickingAnEntitySelectsItAloneAmongItsSiblings()
 		{
 			var first = new EntityWidget(window, 10, 10, Vector2.Zero, Texture) { Selected = true };
