@@ -149,7 +149,7 @@ namespace App
                 if (!multiLine)
                     return 1;
                 else
-                    return lines.Count(line => line.Text != string.Empty);
+                    return BlankLineCount;
             }
         }
 
