@@ -185,8 +185,8 @@ namespace App
 			if (ViewTilesItem.Checked && gridEnabled)
 			{
 				var grid = Grid;
-				// With no grid loaded, the path is taken from StaticHolder141.
-				string filePath = grid == null ? StaticHolder141.Text : grid.FilePath;
+				// With no grid loaded, the path is empty.
+				string filePath = grid == null ? string.Empty : grid.FilePath;
 
 				if (!string.IsNullOrEmpty(filePath) && LastChanged.HasValue)
 				{

@@ -30,19 +30,19 @@ namespace App
                 {
                     string fileTilesetName = fileTileset.Name;
                     CellMark currentMark = ActiveMark;
-                    // With no active mark, the comparison is made against StaticHolder141.Text
+                    // With no active mark, the comparison is made against an empty name
                     // instead.
-                    string currentName = (currentMark == null) ? StaticHolder141.Text : currentMark.Name;
+                    string currentName = (currentMark == null) ? string.Empty : currentMark.Name;
 
                     // The current mark goes to the picker only when it belongs to this tileset;
-                    // otherwise the picker starts from ConfigHolder105.Config.
+                    // otherwise the picker starts with no mark.
                     if (string.Equals(fileTilesetName, currentName))
                     {
                         new ItemGridForm(this, fileTileset, ActiveMark).ShowDialog(this);
                     }
                     else
                     {
-                        new ItemGridForm(this, fileTileset, ConfigHolder105.Config).ShowDialog(this);
+                        new ItemGridForm(this, fileTileset, null).ShowDialog(this);
                     }
                     return;
                 }

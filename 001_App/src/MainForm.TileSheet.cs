@@ -216,41 +216,41 @@ namespace App
         {
             ApplyMenuCheckStates();
             ZoomInItem.Checked = EmbeddedDataReader.ReadInt32(3536) != 0;
-            HolderEucalyptus.Call(this, EmbeddedDataReader.ReadInt32(3540));
+            AutoSaveInterval = EmbeddedDataReader.ReadInt32(3540);
             // The page change is reported only after the check state and the mode call are done.
-            NotifyPageChanged(FormHandle.Call(this));
+            NotifyPageChanged(AutoSaveInterval);
         }
 
         private void ApplyZoomOutMode(object sender, EventArgs e)
         {
             ApplyMenuCheckStates();
             ZoomOutItem.Checked = EmbeddedDataReader.ReadInt32(3544) != 0;
-            HolderEucalyptus.Call(this, EmbeddedDataReader.ReadInt32(3548));
-            NotifyPageChanged(FormHandle.Call(this));
+            AutoSaveInterval = EmbeddedDataReader.ReadInt32(3548);
+            NotifyPageChanged(AutoSaveInterval);
         }
 
         private void ApplyRotateLeftMode(object sender, EventArgs e)
         {
             ApplyMenuCheckStates();
             RotateLeftItem.Checked = EmbeddedDataReader.ReadInt32(3552) != 0;
-            HolderEucalyptus.Call(this, EmbeddedDataReader.ReadInt32(3556));
-            NotifyPageChanged(FormHandle.Call(this));
+            AutoSaveInterval = EmbeddedDataReader.ReadInt32(3556);
+            NotifyPageChanged(AutoSaveInterval);
         }
 
         private void ApplyRotateRightMode(object sender, EventArgs e)
         {
             ApplyMenuCheckStates();
             RotateRightItem.Checked = EmbeddedDataReader.ReadInt32(3560) != 0;
-            HolderEucalyptus.Call(this, EmbeddedDataReader.ReadInt32(3564));
-            NotifyPageChanged(FormHandle.Call(this));
+            AutoSaveInterval = EmbeddedDataReader.ReadInt32(3564);
+            NotifyPageChanged(AutoSaveInterval);
         }
 
         private void ApplyFlipMode(object sender, EventArgs e)
         {
             ApplyMenuCheckStates();
             FlipItem.Checked = EmbeddedDataReader.ReadInt32(3568) != 0;
-            HolderEucalyptus.Call(this, EmbeddedDataReader.ReadInt32(3572));
-            NotifyPageChanged(FormHandle.Call(this));
+            AutoSaveInterval = EmbeddedDataReader.ReadInt32(3572);
+            NotifyPageChanged(AutoSaveInterval);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -52,26 +54,26 @@ namespace App
         {
             ItemFilter filter = new ItemFilter();
             filter.Name = name;
-            Holder0212.Invoke(Grid, firstValue);
-            Provider035.Invoke(Grid, secondValue);
-            Holder0832.Invoke(Grid, firstFlag);
-            GridTextHolder.Invoke(Grid, thirdValue);
-            Provider042.Invoke(Grid, fourthValue);
-            Holder013.Invoke(Grid, fifthValue);
-            Provider059.Invoke(Grid, sixthValue);
-            GridFlagHolder.Invoke(Grid, secondFlag);
-            // An empty name resets the selection to StaticHolder005.Handle. A non-empty name with
-            // no matching item leaves Holder116 unchanged.
+            Grid.WidthText = firstValue;
+            Grid.HeightText = secondValue;
+            Grid.Shuffle = firstFlag;
+            Grid.DisplayName = thirdValue;
+            Grid.Score = fourthValue;
+            Grid.TimeLimit = fifthValue;
+            Grid.Seed = sixthValue;
+            Grid.AutoSave = secondFlag;
+            // An empty name resets the area to null. A non-empty name with no matching area
+            // leaves the area unchanged.
             if (!string.IsNullOrEmpty(filter.Name))
             {
-                if (Holder134.Call().Any(filter.MatchesName))
+                if (AreaDefinition.LoadAll().Any(filter.MatchesName))
                 {
-                    Holder116.Invoke(Grid, Holder134.Call().First(filter.MatchesLabel));
+                    Grid.Area = AreaDefinition.LoadAll().First(filter.MatchesLabel);
                 }
             }
             else
             {
-                Holder116.Invoke(Grid, StaticHolder005.Handle);
+                Grid.Area = null;
             }
 
             string message = EmbeddedStringReader.ReadPrefixedString(5865);
@@ -85,24 +87,24 @@ namespace App
             {
                 // Distinct drops duplicate names, and the loops below skip null or empty ones, so
                 // each name is logged at most once.
-                IEnumerable<string> partNames = Provider068.Invoke(Grid).SelectMany(CallbackCache.Instance.SelectManyPartNames).Distinct();
-                labelNames = Provider068.Invoke(Grid).SelectMany(CallbackCache.Instance.SelectPartNames).Distinct();
-                SetStatus(EmbeddedStringReader.ReadPrefixedString(5912), StatusColorHolder.Call());
+                IEnumerable<string> partNames = Grid.tileMap.SelectMany(CallbackCache.Instance.SelectManyPartNames).Distinct();
+                labelNames = Grid.tileMap.SelectMany(CallbackCache.Instance.SelectPartNames).Distinct();
+                SetStatus(EmbeddedStringReader.ReadPrefixedString(5912), Color.Black);
                 foreach (string partName in partNames)
                 {
                     if (!string.IsNullOrEmpty(partName))
                     {
-                        SetStatus(partName, StatusColorHolder.Call());
+                        SetStatus(partName, Color.Black);
                     }
                 }
 
                 SetStatus(null, null);
-                SetStatus(EmbeddedStringReader.ReadPrefixedString(5955), StatusColorHolder.Call());
+                SetStatus(EmbeddedStringReader.ReadPrefixedString(5955), Color.Black);
                 foreach (string labelName in labelNames)
                 {
                     if (!string.IsNullOrEmpty(labelName))
                     {
-                        SetStatus(labelName, StatusColorHolder.Call());
+                        SetStatus(labelName, Color.Black);
                     }
                 }
 
@@ -130,29 +132,29 @@ namespace App
         {
             // DefaultLabel has to be set first, because every FindPageIndex() call below matches
             // against it.
-            DefaultLabel = Holder0882.Invoke(HolderVervain.Invoke(fileComboBox));
+            DefaultLabel = fileComboBox.SelectedItem.ToString();
             verticalScroll.Value = EmbeddedDataReader.ReadInt32(3248);
             horizontalScroll.Value = EmbeddedDataReader.ReadInt32(3252);
             // Images is indexed by whatever FindPageIndex returns, so that value must be a valid
             // index into Images.
-            Provider103.Invoke(verticalScroll, Images[FindPageIndex()].Height / EmbeddedDataReader.ReadInt32(3256));
-            Provider103.Invoke(horizontalScroll, Images[FindPageIndex()].Width / EmbeddedDataReader.ReadInt32(3260));
+            verticalScroll.Maximum = Images[FindPageIndex()].Height / EmbeddedDataReader.ReadInt32(3256);
+            horizontalScroll.Maximum = Images[FindPageIndex()].Width / EmbeddedDataReader.ReadInt32(3260);
             CellHeight = EmbeddedDataReader.ReadInt32(3264);
             CellWidth = EmbeddedDataReader.ReadInt32(3268);
             IsSelecting = EmbeddedDataReader.ReadInt32(3272) != 0;
             IsRangeSelect = EmbeddedDataReader.ReadInt32(3276) != 0;
             SetSelection(EmbeddedDataReader.ReadInt32(3280), EmbeddedDataReader.ReadInt32(3284), Images[FindPageIndex()].Width, Images[FindPageIndex()].Height);
-            Provider048.Invoke(PreviewBox);
+            PreviewBox.Invalidate();
         }
 
         private void RefreshLayout(object sender, EventArgs e)
         {
-            Holder076.Call(this);
+            Invalidate(true);
         }
 
         private void HandleFitMenuClick(object sender, EventArgs e)
         {
-            Holder0822.Invoke(ExportItem, (Holder0862.Invoke(ExportItem) ? 1 : 0) == EmbeddedDataReader.ReadInt32(3288));
+            ExportItem.Checked = (ExportItem.Checked ? 1 : 0) == EmbeddedDataReader.ReadInt32(3288);
         }
 
         private void HandleMouseEnter(object sender, EventArgs e)
@@ -163,19 +165,19 @@ namespace App
         private void HandleMouseLeave(object sender, EventArgs e)
         {
             isMouseOverViewer = EmbeddedDataReader.ReadInt32(3296) != 0;
-            Holder076.Call(this);
+            Invalidate(true);
         }
 
         private void HandleResize(object sender, EventArgs e)
         {
-            Holder076.Call(this);
+            Invalidate(true);
         }
 
         private void HandleSaveClick(object sender, EventArgs e)
         {
             if (gridEnabled)
             {
-                string path = string.Format(EmbeddedStringReader.ReadPrefixedString(6012), PageCache.areaDirectory, Catalog033.Invoke(Grid), StaticHolder014.Call());
+                string path = string.Format(EmbeddedStringReader.ReadPrefixedString(6012), PageCache.areaDirectory, Grid.Name, DateTime.Now);
                 // Saving into a missing folder would fail, so the folder is created first,
                 // including any missing parent folders.
                 if (!Directory.Exists(PageCache.areaDirectory))
@@ -185,8 +187,11 @@ namespace App
 
                 // The sheet is built from the current Grid at save time, and the status line then
                 // reports the path it was written to.
-                Holder142.Invoke(BuildTileSheet(Grid), path, ImageFormatHolder.Call());
-                SetStatus(Holder1352.Call(EmbeddedStringReader.ReadPrefixedString(6083), path), StaticHolder055.Call());
+                using (Bitmap sheet = BuildTileSheet(Grid))
+                {
+                    sheet.Save(path, ImageFormat.Png);
+                }
+                SetStatus(EmbeddedStringReader.ReadPrefixedString(6083) + path, Color.OrangeRed);
             }
         }
 
@@ -239,7 +244,7 @@ namespace App
 
         private void HandleKeyDown(object sender, KeyEventArgs e)
         {
-            if ((int)Provider091.Invoke(e) == EmbeddedDataReader.ReadInt32(3312))
+            if ((int)e.KeyCode == EmbeddedDataReader.ReadInt32(3312))
             {
                 shiftDown = EmbeddedDataReader.ReadInt32(3316) != 0;
             }
@@ -247,7 +252,7 @@ namespace App
 
         private void HandleKeyUp(object sender, KeyEventArgs e)
         {
-            if ((int)Provider091.Invoke(e) == EmbeddedDataReader.ReadInt32(3320))
+            if ((int)e.KeyCode == EmbeddedDataReader.ReadInt32(3320))
             {
                 shiftDown = EmbeddedDataReader.ReadInt32(3324) != 0;
             }
