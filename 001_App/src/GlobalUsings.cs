@@ -2,4 +2,3 @@
 global using Cell = App.AreaRecord;
 global using Element = App.CellMark;
 global using Item = App.AttributeDefinition;
-global using CellInfo = App.CellState;

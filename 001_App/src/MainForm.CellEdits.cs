@@ -113,15 +113,15 @@ namespace App
                 // The unrecorded path overwrites any existing mark and skips the bounds check.
                 if (mark != null)
                 {
-                    var state = new CellState();
+                    var check = new AttributeNameCheck();
                     this.Grid.Marks[x][y] = mark;
-                    state.Target = PageCache.FindAttributeByName(mark);
+                    check.Target = PageCache.FindAttributeByName(mark);
 
-                    // The target is added only when every entry passes Matches. An empty
+                    // The target is added only when every entry passes HasOtherName. An empty
                     // collection also passes.
-                    if (state.Target != null && Enumerable.All(this.Grid.Attributes, state.Matches))
+                    if (check.Target != null && Enumerable.All(this.Grid.Attributes, check.HasOtherName))
                     {
-                        this.Grid.Attributes.Add(state.Target);
+                        this.Grid.Attributes.Add(check.Target);
                     }
                 }
 
@@ -152,15 +152,15 @@ namespace App
                             // already have one are left alone.
                             if (this.Grid.Marks[i][j] == null)
                             {
-                                var info = new CellInfo();
+                                var check = new AttributeNameCheck();
                                 this.Grid.Marks[i][j] = mark;
                                 points.Add(new Point(i, j));
                                 marks.Add(mark);
-                                info.Target = PageCache.FindAttributeByName(mark);
+                                check.Target = PageCache.FindAttributeByName(mark);
 
-                                if (info.Target != null && Enumerable.All(this.Grid.Attributes, info.Matches))
+                                if (check.Target != null && Enumerable.All(this.Grid.Attributes, check.HasOtherName))
                                 {
-                                    this.Grid.Attributes.Add(info.Target);
+                                    this.Grid.Attributes.Add(check.Target);
                                 }
                             }
                         }

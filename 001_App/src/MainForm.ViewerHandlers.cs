@@ -52,7 +52,7 @@ namespace App
 
         public void AddFileEntry(string firstValue, string secondValue, string name, bool firstFlag, string thirdValue, string fourthValue, string fifthValue, string sixthValue, bool secondFlag)
         {
-            ItemFilter filter = new ItemFilter();
+            AreaNameFilter filter = new AreaNameFilter();
             filter.Name = name;
             Grid.WidthText = firstValue;
             Grid.HeightText = secondValue;
@@ -68,7 +68,7 @@ namespace App
             {
                 if (AreaDefinition.LoadAll().Any(filter.MatchesName))
                 {
-                    Grid.Area = AreaDefinition.LoadAll().First(filter.MatchesLabel);
+                    Grid.Area = AreaDefinition.LoadAll().First(filter.MatchesName);
                 }
             }
             else
@@ -82,29 +82,29 @@ namespace App
 
         private void PopulateFileList()
         {
-            IEnumerable<string> labelNames;
+            IEnumerable<string> overlayTilesets;
             if (gridEnabled)
             {
                 // Distinct drops duplicate names, and the loops below skip null or empty ones, so
                 // each name is logged at most once.
-                IEnumerable<string> partNames = Grid.tileMap.SelectMany(CallbackCache.Instance.SelectManyPartNames).Distinct();
-                labelNames = Grid.tileMap.SelectMany(CallbackCache.Instance.SelectPartNames).Distinct();
+                IEnumerable<string> layerTilesets = Grid.tileMap.SelectMany(CallbackCache.Instance.SelectLayerTilesets).Distinct();
+                overlayTilesets = Grid.tileMap.SelectMany(CallbackCache.Instance.SelectOverlayTilesets).Distinct();
                 SetStatus(EmbeddedStringReader.ReadPrefixedString(5912), Color.Black);
-                foreach (string partName in partNames)
+                foreach (string layerTileset in layerTilesets)
                 {
-                    if (!string.IsNullOrEmpty(partName))
+                    if (!string.IsNullOrEmpty(layerTileset))
                     {
-                        SetStatus(partName, Color.Black);
+                        SetStatus(layerTileset, Color.Black);
                     }
                 }
 
                 SetStatus(null, null);
                 SetStatus(EmbeddedStringReader.ReadPrefixedString(5955), Color.Black);
-                foreach (string labelName in labelNames)
+                foreach (string overlayTileset in overlayTilesets)
                 {
-                    if (!string.IsNullOrEmpty(labelName))
+                    if (!string.IsNullOrEmpty(overlayTileset))
                     {
-                        SetStatus(labelName, Color.Black);
+                        SetStatus(overlayTileset, Color.Black);
                     }
                 }
 
