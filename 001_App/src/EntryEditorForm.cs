@@ -160,7 +160,7 @@ namespace App
             // Saving happens before the list refresh, because RefreshDefinitionList reloads from
             // the store and would otherwise drop these edits.
             PageCache.SaveAttributeDefinitions();
-            this.mainForm.LoadImages();
+            this.mainForm.LoadAttributeList();
             this.RefreshDefinitionList();
             this.SetListEnabled(EmbeddedDataReader.ReadInt32(816) != 0);
         }
@@ -213,7 +213,7 @@ namespace App
                 {
                     PageCache.SaveAttributeDefinition(definition);
                     this.RefreshDefinitionList();
-                    this.mainForm.LoadImages();
+                    this.mainForm.LoadAttributeList();
                 }
             }
         }

@@ -24,7 +24,7 @@ namespace App
                     Grid.tileMap[x][y].SetValue(EmbeddedDataReader.ReadInt32(2760), string.Empty);
                 }
 
-                this.SourceFile.ShowTiles();
+                this.TileBoard.ShowTiles();
                 return;
             }
 
@@ -102,7 +102,7 @@ namespace App
                 }
             }
 
-            this.SourceFile.ShowTiles();
+            this.TileBoard.ShowTiles();
             return;
         }
 

@@ -23,25 +23,25 @@ namespace App
             helpMenu = new ToolStripMenuItem("Help");
             newMapItem = new ToolStripMenuItem("New map");
             openMapItem = new ToolStripMenuItem("Open map...", null, OpenMapClick);
-            saveMapItem = new ToolStripMenuItem("Save map", null, HandleReloadClick);
-            saveAsItem = new ToolStripMenuItem("Map properties...", null, ShowSaveDialog);
-            menuItem1 = new ToolStripMenuItem("Save sheet image", null, HandleSaveClick);
-            menuItem2 = new ToolStripMenuItem("Export world image", null, HandleRunClick);
+            saveMapItem = new ToolStripMenuItem("Save map", null, HandleSaveMapClick);
+            saveAsItem = new ToolStripMenuItem("Map properties...", null, ShowMapPropertiesDialog);
+            menuItem1 = new ToolStripMenuItem("Save sheet image", null, HandleSaveSheetClick);
+            menuItem2 = new ToolStripMenuItem("Export world image", null, HandleExportWorldClick);
             menuItem3 = new ToolStripMenuItem("Exit", null, HandleExitClick);
             menuItem4 = new ToolStripMenuItem("Undo", null, OnResetClick);
-            menuItem5 = new ToolStripMenuItem("Redo", null, OnRefreshClick);
+            menuItem5 = new ToolStripMenuItem("StatusWindow", null, OnRefreshClick);
             menuItem6 = new ToolStripMenuItem("Clear grid", null, ClearGridCells);
             menuItem7 = new ToolStripMenuItem("Step back", null, OnResetViewClick);
             menuItem8 = new ToolStripMenuItem("Step forward", null, OnRefreshViewClick);
             menuItem9 = new ToolStripMenuItem("Fit", null, HandleFitMenuClick);
             menuItem10 = new ToolStripMenuItem();
-            menuItem11 = new ToolStripMenuItem("Attributes...", null, HandleOpenSettingsClick);
-            menuItem12 = new ToolStripMenuItem("Areas...", null, HandleAboutClick);
-            menuItem13 = new ToolStripMenuItem("List used sheets", null, OnReloadClick);
+            menuItem11 = new ToolStripMenuItem("Attributes...", null, HandleAttributesClick);
+            menuItem12 = new ToolStripMenuItem("Areas...", null, HandleAreasClick);
+            menuItem13 = new ToolStripMenuItem("List used sheets", null, OnListUsedSheetsClick);
             menuItem14 = new ToolStripMenuItem("First option", null, OnToggleFirstOption);
             HintMenuItem = new ToolStripMenuItem("Edit marks", null, OnToggleSecondOption);
-            menuItem15 = new ToolStripMenuItem("Tile board", null, OpenSourceFile);
-            menuItem16 = new ToolStripMenuItem("Status", null, OpenTargetFile);
+            menuItem15 = new ToolStripMenuItem("Tile board", null, ShowTileBoard);
+            menuItem16 = new ToolStripMenuItem("Status", null, ShowStatusWindow);
             ExportItem = new ToolStripMenuItem("Export", null, SyncExportItemState);
             menuItem17 = new ToolStripMenuItem("Options...", null, OnShowDialogClick);
             menuItem18 = new ToolStripMenuItem("Help", null, HandleHelpClick);
@@ -131,7 +131,7 @@ namespace App
             fileComboBox.Location = new Point(600, 34);
             fileComboBox.Size = new Size(220, 21);
             fileComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            fileComboBox.SelectedIndexChanged += HandleViewerLoad;
+            fileComboBox.SelectedIndexChanged += HandlePageSelected;
             tileModeRadio.Text = "Tiles";
             tileModeRadio.Location = new Point(550, 62);
             tileModeRadio.Checked = true;
@@ -146,11 +146,11 @@ namespace App
             SourceComboBox.Location = new Point(8, 20);
             SourceComboBox.Size = new Size(170, 21);
             SourceComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            SourceComboBox.SelectionChangeCommitted += OnResetRequested;
+            SourceComboBox.SelectionChangeCommitted += OnMarkSourceCommitted;
             button1.Text = "Pick...";
             button1.Location = new Point(186, 19);
             button1.Size = new Size(76, 23);
-            button1.Click += OnResetClicked;
+            button1.Click += OnPickClick;
             optionGroupA.Controls.AddRange(new Control[] { SourceComboBox, button1 });
 
             optionGroupB.Text = "Tile";
@@ -175,7 +175,7 @@ namespace App
             applyButton.Text = "Fill grid";
             applyButton.Location = new Point(8, 19);
             applyButton.Size = new Size(100, 23);
-            applyButton.Click += HandleCloseClick;
+            applyButton.Click += HandleFillGridClick;
             layerGroup.Controls.Add(applyButton);
 
             groupBox1.Text = "Window position";

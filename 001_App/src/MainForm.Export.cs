@@ -108,17 +108,17 @@ namespace App
 
 
 
-        private void HandleRunClick(object sender, EventArgs e)
+        private void HandleExportWorldClick(object sender, EventArgs e)
         {
             ExportImage();
         }
 
-        private void HandleOpenSettingsClick(object sender, EventArgs e)
+        private void HandleAttributesClick(object sender, EventArgs e)
         {
             _ = new EntryEditorForm(this).ShowDialog(this);
         }
 
-        private void HandleAboutClick(object sender, EventArgs e)
+        private void HandleAreasClick(object sender, EventArgs e)
         {
             _ = new PageEditorForm(this).ShowDialog(this);
         }

@@ -144,12 +144,12 @@ namespace App {
 			HistoryIndex = History.Count;
 		}
 
-		public void OnBoardChanged(EventArgs args) {
-			BoardChanged?.Invoke(this, args);
+		public void OnSelectionChanged(EventArgs args) {
+			selectionChanged?.Invoke(this, args);
 		}
 
-		public void OnGameOver(EventArgs args) {
-			GameOver?.Invoke(this, args);
+		public void OnDataChanged(EventArgs args) {
+			dataChanged?.Invoke(this, args);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace App
         private float CurrentZoom => ZoomLevel;
         private int ReloadInterval => AutoSaveInterval;
         private ToolStripMenuItem FirstOptionItem => menuItem14;
-        private ToolStripMenuItem ShowSourceFileItem => menuItem15;
+        private ToolStripMenuItem ShowTileBoardItem => menuItem15;
         private ToolStripMenuItem ShowStatusItem => menuItem16;
 
         /// <summary>Moving in the undo list is a change of the map, which the timer saves later.</summary>
@@ -58,25 +58,25 @@ namespace App
         public void SetSelection(int x, int y, int width, int height)
         {
             SelectionRect = new Rectangle(x, y, width, height);
-            OnBoardChanged(EventArgs.Empty);
+            OnSelectionChanged(EventArgs.Empty);
         }
 
         /// <summary>Loads the map with this name into Grid, with its area and attributes, and rebuilds the mark picker.</summary>
-        public void OpenPage(string name)
+        public void OpenMap(string name)
         {
             Grid = LoadMap(name);
             Text = EmbeddedStringReader.ReadPrefixedString(2952) + Grid.Name;
             PageCache.AddArea(Grid);
             PageCache.LoadAttributeDefinitions(Grid);
-            LoadImages();
+            LoadAttributeList();
             MapEditorActionQueue.Clear();
             MapEditorActionQueuePosition = 0;
             LastChanged = null;
-            SourceFile.ShowTiles();
+            TileBoard.ShowTiles();
         }
 
         /// <summary>Saves the map under its name.</summary>
-        public void RefreshPage()
+        public void SaveMap()
         {
             if (!gridEnabled)
             {

@@ -7,7 +7,7 @@ namespace App
 {
     public sealed partial class MainForm : Form
     {
-        public void LoadImages()
+        public void LoadAttributeList()
         {
             SourceComboBox.Items.Clear();
 
@@ -18,10 +18,10 @@ namespace App
             SourceComboBox.SelectedIndex = EmbeddedDataReader.ReadInt32(2656);
         }
 
-        private void PromptForImage()
+        private void PickMark()
         {
             // The combo box index is used directly on activeTilesets, so both must keep the order
-            // LoadImages builds.
+            // LoadAttributeList builds.
             AttributeDefinition fileTileset = EditorState.activeTilesets[SourceComboBox.SelectedIndex];
 
             if (fileTileset != null)
@@ -76,7 +76,7 @@ namespace App
                     }
                 }
 
-                SourceFile.ShowTiles();
+                TileBoard.ShowTiles();
                 return;
             }
 
@@ -89,7 +89,7 @@ namespace App
 
             if (!IsRangeSelect)
             {
-                if (tileset == null) tileset = DefaultLabel;
+                if (tileset == null) tileset = SelectedPageName;
                 if (!code.HasValue)
                 {
                     // The code comes from the selected source cell and the width of the tileset's
@@ -188,18 +188,18 @@ namespace App
                         {
                             if (e < Grid.Height)
                             {
-                                // In a range, the code always comes from the DefaultLabel page,
+                                // In a range, the code always comes from the SelectedPageName page,
                                 // and the code and tileset arguments are ignored.
-                                int tileCode = TileMath.GetCode(CellColumn + offsetX, CellRow + offsetY, Images[FindPageIndex(DefaultLabel)].Width);
+                                int tileCode = TileMath.GetCode(CellColumn + offsetX, CellRow + offsetY, Images[FindPageIndex(SelectedPageName)].Width);
 
                                 if (ColumnModeRadio.Checked)
                                 {
                                     if (Grid.tileMap[i][e].codeMapping[layer] == EmbeddedDataReader.ReadInt32(2720))
                                     {
-                                        Grid.tileMap[i][e].AddTile(layer, tileCode, DefaultLabel);
+                                        Grid.tileMap[i][e].AddTile(layer, tileCode, SelectedPageName);
                                         list.Add(new Point(i, e));
                                         codeList.Add(tileCode);
-                                        tilesetReferenceList.Add(DefaultLabel);
+                                        tilesetReferenceList.Add(SelectedPageName);
                                     }
                                 }
 
@@ -207,10 +207,10 @@ namespace App
                                 {
                                     if (Grid.tileMap[i][e].opaqueTileCode == EmbeddedDataReader.ReadInt32(2724))
                                     {
-                                        Grid.tileMap[i][e].AddOpaqueTile(tileCode, DefaultLabel);
+                                        Grid.tileMap[i][e].AddOpaqueTile(tileCode, SelectedPageName);
                                         list.Add(new Point(i, e));
                                         codeList.Add(tileCode);
-                                        tilesetReferenceList.Add(DefaultLabel);
+                                        tilesetReferenceList.Add(SelectedPageName);
                                     }
                                 }
                             }
@@ -236,7 +236,7 @@ namespace App
             }
 
             // The view is redrawn even when no cell changed.
-            SourceFile.ShowTiles();
+            TileBoard.ShowTiles();
         }
     }
 }

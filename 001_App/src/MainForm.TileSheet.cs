@@ -16,7 +16,7 @@ namespace App
             ExportItem.Checked = (ExportItem.Checked ? 1 : 0) == EmbeddedDataReader.ReadInt32(3352);
         }
 
-        private void ShowSaveDialog(object sender, EventArgs e)
+        private void ShowMapPropertiesDialog(object sender, EventArgs e)
         {
             // Without a grid there is nothing to set up, so no dialog opens.
             if (Grid != null)
@@ -25,27 +25,27 @@ namespace App
             }
         }
 
-        private void OpenSourceFile(object sender, EventArgs e)
+        private void ShowTileBoard(object sender, EventArgs e)
         {
             // A window that is already showing is brought forward, not shown again.
-            if (!SourceFile.Visible)
+            if (!TileBoard.Visible)
             {
-                SourceFile.Show(owner);
+                TileBoard.Show(owner);
                 return;
             }
 
-            SourceFile.BringToFront();
+            TileBoard.BringToFront();
         }
 
-        private void OpenTargetFile(object sender, EventArgs e)
+        private void ShowStatusWindow(object sender, EventArgs e)
         {
-            if (!Redo.Visible)
+            if (!StatusWindow.Visible)
             {
-                Redo.Show(owner);
+                StatusWindow.Show(owner);
                 return;
             }
 
-            Redo.BringToFront();
+            StatusWindow.BringToFront();
         }
 
         /// <summary>
@@ -188,9 +188,9 @@ namespace App
             ShiftTilesUp();
         }
 
-        private void OnReloadClick(object sender, EventArgs e)
+        private void OnListUsedSheetsClick(object sender, EventArgs e)
         {
-            PopulateFileList();
+            ListUsedTilesets();
         }
 
         private void ToggleViewTiles(object sender, EventArgs e)
@@ -217,8 +217,8 @@ namespace App
             ApplyMenuCheckStates();
             ZoomInItem.Checked = EmbeddedDataReader.ReadInt32(3536) != 0;
             AutoSaveInterval = EmbeddedDataReader.ReadInt32(3540);
-            // The page change is reported only after the check state and the mode call are done.
-            NotifyPageChanged(AutoSaveInterval);
+            // The edit is reported only after the check state and the interval are set.
+            NotifyMapEdited(AutoSaveInterval);
         }
 
         private void ApplyZoomOutMode(object sender, EventArgs e)
@@ -226,7 +226,7 @@ namespace App
             ApplyMenuCheckStates();
             ZoomOutItem.Checked = EmbeddedDataReader.ReadInt32(3544) != 0;
             AutoSaveInterval = EmbeddedDataReader.ReadInt32(3548);
-            NotifyPageChanged(AutoSaveInterval);
+            NotifyMapEdited(AutoSaveInterval);
         }
 
         private void ApplyRotateLeftMode(object sender, EventArgs e)
@@ -234,7 +234,7 @@ namespace App
             ApplyMenuCheckStates();
             RotateLeftItem.Checked = EmbeddedDataReader.ReadInt32(3552) != 0;
             AutoSaveInterval = EmbeddedDataReader.ReadInt32(3556);
-            NotifyPageChanged(AutoSaveInterval);
+            NotifyMapEdited(AutoSaveInterval);
         }
 
         private void ApplyRotateRightMode(object sender, EventArgs e)
@@ -242,7 +242,7 @@ namespace App
             ApplyMenuCheckStates();
             RotateRightItem.Checked = EmbeddedDataReader.ReadInt32(3560) != 0;
             AutoSaveInterval = EmbeddedDataReader.ReadInt32(3564);
-            NotifyPageChanged(AutoSaveInterval);
+            NotifyMapEdited(AutoSaveInterval);
         }
 
         private void ApplyFlipMode(object sender, EventArgs e)
@@ -250,7 +250,7 @@ namespace App
             ApplyMenuCheckStates();
             FlipItem.Checked = EmbeddedDataReader.ReadInt32(3568) != 0;
             AutoSaveInterval = EmbeddedDataReader.ReadInt32(3572);
-            NotifyPageChanged(AutoSaveInterval);
+            NotifyMapEdited(AutoSaveInterval);
         }
     }
 }

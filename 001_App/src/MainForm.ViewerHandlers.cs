@@ -14,7 +14,7 @@ namespace App
 
         /// <summary>
         /// Walks pageNames in order, starting at a stored index and adding a stored step per name,
-        /// until one equals DefaultLabel. The match is ordinal and case-sensitive. If no name
+        /// until one equals SelectedPageName. The match is ordinal and case-sensitive. If no name
         /// matches, a stored fallback is returned instead.
         /// </summary>
         public int FindPageIndex()
@@ -22,7 +22,7 @@ namespace App
             int index = EmbeddedDataReader.ReadInt32(3224);
             foreach (string pageName in pageNames)
             {
-                if (string.Equals(pageName, DefaultLabel))
+                if (string.Equals(pageName, SelectedPageName))
                     return index;
                 index += EmbeddedDataReader.ReadInt32(3228);
             }
@@ -50,18 +50,18 @@ namespace App
 
         #region General Method
 
-        public void AddFileEntry(string firstValue, string secondValue, string name, bool firstFlag, string thirdValue, string fourthValue, string fifthValue, string sixthValue, bool secondFlag)
+        public void ApplyMapSettings(string widthText, string heightText, string areaName, bool shuffle, string displayName, string score, string timeLimit, string seed, bool autoSave)
         {
             AreaNameFilter filter = new AreaNameFilter();
-            filter.Name = name;
-            Grid.WidthText = firstValue;
-            Grid.HeightText = secondValue;
-            Grid.Shuffle = firstFlag;
-            Grid.DisplayName = thirdValue;
-            Grid.Score = fourthValue;
-            Grid.TimeLimit = fifthValue;
-            Grid.Seed = sixthValue;
-            Grid.AutoSave = secondFlag;
+            filter.Name = areaName;
+            Grid.WidthText = widthText;
+            Grid.HeightText = heightText;
+            Grid.Shuffle = shuffle;
+            Grid.DisplayName = displayName;
+            Grid.Score = score;
+            Grid.TimeLimit = timeLimit;
+            Grid.Seed = seed;
+            Grid.AutoSave = autoSave;
             // An empty name resets the area to null. A non-empty name with no matching area
             // leaves the area unchanged.
             if (!string.IsNullOrEmpty(filter.Name))
@@ -80,7 +80,7 @@ namespace App
             SetStatus(message, null);
         }
 
-        private void PopulateFileList()
+        private void ListUsedTilesets()
         {
             IEnumerable<string> overlayTilesets;
             if (gridEnabled)
@@ -112,7 +112,7 @@ namespace App
             }
         }
 
-        private void NotifyPageChanged(int pageIndex)
+        private void NotifyMapEdited(int newInterval)
         {
             // The delegate is copied to a local so that an unsubscribe between the null check and
             // the call cannot cause a null call.
@@ -122,17 +122,17 @@ namespace App
                 return;
             }
 
-            handler(this, pageIndex);
+            handler(this, newInterval);
         }
         #endregion
 
         #region EventHandler
 
-        private void HandleViewerLoad(object sender, EventArgs e)
+        private void HandlePageSelected(object sender, EventArgs e)
         {
-            // DefaultLabel has to be set first, because every FindPageIndex() call below matches
+            // SelectedPageName has to be set first, because every FindPageIndex() call below matches
             // against it.
-            DefaultLabel = fileComboBox.SelectedItem.ToString();
+            SelectedPageName = fileComboBox.SelectedItem.ToString();
             verticalScroll.Value = EmbeddedDataReader.ReadInt32(3248);
             horizontalScroll.Value = EmbeddedDataReader.ReadInt32(3252);
             // Images is indexed by whatever FindPageIndex returns, so that value must be a valid
@@ -173,7 +173,7 @@ namespace App
             Invalidate(true);
         }
 
-        private void HandleSaveClick(object sender, EventArgs e)
+        private void HandleSaveSheetClick(object sender, EventArgs e)
         {
             if (gridEnabled)
             {
@@ -289,12 +289,12 @@ namespace App
             CellHeight = horizontalValue;
         }
 
-        private void HandleReloadClick(object sender, EventArgs e)
+        private void HandleSaveMapClick(object sender, EventArgs e)
         {
-            RefreshPage();
+            SaveMap();
         }
 
-        private void HandleCloseClick(object sender, EventArgs e)
+        private void HandleFillGridClick(object sender, EventArgs e)
         {
             PaintImageGrid();
         }

@@ -24,9 +24,9 @@ namespace App {
             LevelTrack.Enabled = EmbeddedDataReader.ReadInt32(3760) != 0;
         }
 
-        void OnResetClicked(object sender, EventArgs e) {
-            // Does the same as OnResetRequested. Both open the image prompt.
-            PromptForImage();
+        void OnPickClick(object sender, EventArgs e) {
+            // Does the same as OnMarkSourceCommitted. Both open the mark picker.
+            PickMark();
         }
 
         /// <summary>
@@ -190,8 +190,8 @@ namespace App {
             optionGroupB.Enabled = EmbeddedDataReader.ReadInt32(3992) != 0;
         }
 
-        void OnResetRequested(object sender, EventArgs e) {
-            PromptForImage();
+        void OnMarkSourceCommitted(object sender, EventArgs e) {
+            PickMark();
         }
 
         protected override void Dispose(bool disposing) {

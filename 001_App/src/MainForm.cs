@@ -18,7 +18,7 @@ namespace App
 
         #region Variables
 
-        public string DefaultLabel;
+        public string SelectedPageName;
 
         /// <summary>
         /// Graphics to which the map editor is drawn.
@@ -44,11 +44,11 @@ namespace App
         public int CellWidth;
         public int CellHeight;
         public AreaRecord Grid;
-        public TileBoardForm SourceFile;
-        public TextViewerForm Redo;
+        public TileBoardForm TileBoard;
+        public TextViewerForm StatusWindow;
 
-        private EventHandler GameOver;
-        private EventHandler BoardChanged;
+        private EventHandler dataChanged;
+        private EventHandler selectionChanged;
         private MapEditedHandler mapEdited;
 
         private bool isMouseOverViewer;
@@ -57,18 +57,18 @@ namespace App
         /// <summary>
         /// Action queue and position within action queue for performing undo/redo actions.
         /// </summary>
-        private List<MapEditorAction> MapEditorActionQueue2;
-        private int MapEditorActionQueuePosition2;
+        private List<MapEditorAction> mapEditorActionQueue;
+        private int mapEditorActionQueuePosition;
 
         /// <summary>
         /// The brush that will be used to apply tiles.
         /// </summary>
-        private Point SelectedBrush2;
+        private Point selectedBrush;
 
         /// <summary>
         /// The currently selected tile attribute to paint into attribute tile map. 
         /// </summary>
-        private CellMark SelectedAttribute2;
+        private CellMark selectedAttribute;
 
         /// <summary>
         /// Both stay null until a save or a change is first recorded.
@@ -79,27 +79,27 @@ namespace App
         /// <summary>
         /// The interval to wait between automatic saves.
         /// </summary>
-        private int AutoSaveInterval2;
+        private int autoSaveInterval;
 
         /// <summary>
         /// The mouse position on the tile map's graphics panel, in pixels.
         /// </summary>
-        private Point? TileMapMousePosition2;
+        private Point? tileMapMousePosition;
 
         /// <summary>
         /// The mouse position on the attribute map's graphics panel, in pixels.
         /// </summary>
-        private Point? AttributeMapMousePosition2;
+        private Point? attributeMapMousePosition;
 
         /// <summary>
         /// The current zoom level.
         /// </summary>
-        private float ZoomLevel2;
+        private float zoomLevel;
 
         /// <summary>
         /// Current darkness level.
         /// </summary>
-        private byte CurrentDarkness2;
+        private byte currentDarkness;
 
         /// <summary>
         /// Owner form of the map editor.
@@ -204,7 +204,7 @@ namespace App
 
         public List<Image> Images = new List<Image>();
         public List<string> pageNames = new List<string>();
-        public List<int> pageIndices = new List<int>();
+        public List<int> pageHeights = new List<int>();
 
         #endregion
 
@@ -235,7 +235,7 @@ namespace App
             var tileSheetFiles = new DirectoryInfo(PageCache.dataDirectory).GetFiles(
                 string.Format(AppStrings.TileMapFormatPattern, PageCache.pagePattern));
 
-            // Images, pageNames, pageIndices and the combo box items are filled in the same pass,
+            // Images, pageNames, pageHeights and the combo box items are filled in the same pass,
             // so one index names the same page in all four.
             for (var i = 0; i < tileSheetFiles.Length; i++)
             {
@@ -249,16 +249,16 @@ namespace App
                 Images.Add(tileSheet);
                 // The page name is the file name without its extension.
                 pageNames.Add(Path.GetFileNameWithoutExtension(tileSheetFile.Name));
-                // Despite the list's name, this holds each sheet's height in pixels.
-                pageIndices.Add(tileSheet.Height);
+                // Each sheet's height in pixels.
+                pageHeights.Add(tileSheet.Height);
 
                 fileComboBox.Properties.Items.Add(Path.GetFileNameWithoutExtension(tileSheetFile.Name));
             }
 
-            // With no page files, DefaultLabel stays null.
+            // With no page files, SelectedPageName stays null.
             if (pageNames.Any())
             {
-                DefaultLabel = pageNames.First();
+                SelectedPageName = pageNames.First();
             }
 
             PageCache.LoadAreas();
@@ -282,8 +282,8 @@ namespace App
             Location = new Point(0, 0);
             MouseWheel += HandleMouseWheel;
 
-            SourceFile = new TileBoardForm(this);
-            Redo = new TextViewerForm();
+            TileBoard = new TileBoardForm(this);
+            StatusWindow = new TextViewerForm();
 
             this.owner = owner;
 
@@ -291,11 +291,11 @@ namespace App
             // with it.
             if (addViewer)
             {
-                SourceFile.Show(this.owner);
+                TileBoard.Show(this.owner);
             }
             if (addScenery)
             {
-                Redo.Show(this.owner);
+                StatusWindow.Show(this.owner);
             }
 
             // The undo history starts empty, and its position keeps its default of 0.
@@ -305,12 +305,12 @@ namespace App
             // of 3, the bar is set to 7.
             LevelTrack.Value = AppStrings.MapEditorDarknessMaximumLevel - AppStrings.MapEditorDarknessStartingLevel;
 
-            LoadImages();
+            LoadAttributeList();
 
             // The owner is set only after the helper windows have been shown.
             Owner = this.owner;
 
-            OnBoardChanged(EventArgs.Empty);
+            OnSelectionChanged(EventArgs.Empty);
         }
 
         #endregion
@@ -319,18 +319,18 @@ namespace App
 
         public event EventHandler DataChanged
         {
-            // Handlers for this event are kept in GameOver, so raising GameOver is what reaches
-            // DataChanged subscribers.
-            add => GameOver += value;
-            remove => GameOver -= value;
+            // Handlers for this event are kept in dataChanged, so raising dataChanged is what
+            // reaches DataChanged subscribers.
+            add => dataChanged += value;
+            remove => dataChanged -= value;
         }
 
         public event EventHandler SelectionChanged
         {
-            // Handlers for this event are kept in BoardChanged, so raising BoardChanged is what
-            // reaches SelectionChanged subscribers.
-            add => BoardChanged += value;
-            remove => BoardChanged -= value;
+            // Handlers for this event are kept in selectionChanged, so raising selectionChanged is
+            // what reaches SelectionChanged subscribers.
+            add => selectionChanged += value;
+            remove => selectionChanged -= value;
         }
 
         public event MapEditedHandler MapEdited
@@ -350,14 +350,14 @@ namespace App
         /// </summary>
         public List<MapEditorAction> MapEditorActionQueue
         {
-            get => MapEditorActionQueue2;
-            set => MapEditorActionQueue2 = value;
+            get => mapEditorActionQueue;
+            set => mapEditorActionQueue = value;
         }
 
         public int MapEditorActionQueuePosition
         {
-            get => MapEditorActionQueuePosition2;
-            set => MapEditorActionQueuePosition2 = value;
+            get => mapEditorActionQueuePosition;
+            set => mapEditorActionQueuePosition = value;
         }
 
         /// <summary>
@@ -365,8 +365,8 @@ namespace App
         /// </summary>
         public Point SelectedBrush
         {
-            get => SelectedBrush2;
-            set => SelectedBrush2 = value;
+            get => selectedBrush;
+            set => selectedBrush = value;
         }
 
         /// <summary>
@@ -374,8 +374,8 @@ namespace App
         /// </summary>
         public CellMark SelectedAttribute
         {
-            get => SelectedAttribute2;
-            set => SelectedAttribute2 = value;
+            get => selectedAttribute;
+            set => selectedAttribute = value;
         }
 
         /// <summary>
@@ -383,8 +383,8 @@ namespace App
         /// </summary>
         public int AutoSaveInterval
         {
-            get => AutoSaveInterval2;
-            set => AutoSaveInterval2 = value;
+            get => autoSaveInterval;
+            set => autoSaveInterval = value;
         }
 
         /// <summary>
@@ -392,8 +392,8 @@ namespace App
         /// </summary>
         public Point? TileMapMousePosition
         {
-            get => TileMapMousePosition2;
-            set => TileMapMousePosition2 = value;
+            get => tileMapMousePosition;
+            set => tileMapMousePosition = value;
         }
 
         /// <summary>
@@ -401,8 +401,8 @@ namespace App
         /// </summary>
         public Point? AttributeMapMousePosition
         {
-            get => AttributeMapMousePosition2;
-            set => AttributeMapMousePosition2 = value;
+            get => attributeMapMousePosition;
+            set => attributeMapMousePosition = value;
         }
 
         /// <summary>
@@ -410,8 +410,8 @@ namespace App
         /// </summary>
         public float ZoomLevel
         {
-            get => ZoomLevel2;
-            set => ZoomLevel2 = value;
+            get => zoomLevel;
+            set => zoomLevel = value;
         }
 
         /// <summary>
@@ -419,8 +419,8 @@ namespace App
         /// </summary>
         public byte CurrentDarkness
         {
-            get => CurrentDarkness2;
-            set => CurrentDarkness2 = value;
+            get => currentDarkness;
+            set => currentDarkness = value;
         }
 
         /// <summary>

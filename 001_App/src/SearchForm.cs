@@ -34,7 +34,7 @@ namespace App
 			base.Hide();
 			base.Close();
 			// Needs the MainForm constructor; with the parameterless one formmain is null.
-			this.formmain.OpenPage(listMaps.Text);
+			this.formmain.OpenMap(listMaps.Text);
 		}
 
 		private void listMaps_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -45,7 +45,7 @@ namespace App
 			}
 			base.Hide();
 			base.Close();
-			this.formmain.OpenPage(listMaps.Text);
+			this.formmain.OpenMap(listMaps.Text);
 		}
 
 		private void label_Filter_Click(object sender, EventArgs e)
