@@ -11,7 +11,7 @@ namespace App
         /// With record false, the cell is written directly with no bounds check, no undo entry and
         /// no counter change, so x and y must already lie inside the grid.
         /// </summary>
-        public void RevealCells(int layer, int x, int y, bool wholeCell, bool record = true)
+        public void EraseCells(int layer, int x, int y, bool wholeCell, bool record = true)
         {
             if (!record)
             {
@@ -28,8 +28,8 @@ namespace App
                 return;
             }
 
-            // Both mode branches append to these same lists, and each event is built from whatever
-            // they hold at that point.
+            // Both mode branches append to these same lists, and each undo entry is built from
+            // whatever they hold at that point.
             List<Point> points = new List<Point>();
             List<int> values = new List<int>();
             List<string> texts = new List<string>();
@@ -66,8 +66,8 @@ namespace App
                 // changed. An empty or off-grid selection still refreshes the tiles.
                 if (Enumerable.Any(points) && Enumerable.Any(values))
                 {
-                    this.SnapToTarget();
-                    this.MapEditorActionQueue.Add(new RevealEventArgs((ToggleState)EmbeddedDataReader.ReadInt32(2780), points, values, texts, layer, wholeCell));
+                    this.DiscardRedoEntries();
+                    this.MapEditorActionQueue.Add(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2780), points, values, texts, layer, wholeCell));
                     int count = this.MapEditorActionQueuePosition;
                     this.ChangeCount = count + EmbeddedDataReader.ReadInt32(2784);
                 }
@@ -93,10 +93,10 @@ namespace App
 
                 if (Enumerable.Any(points) && Enumerable.Any(values))
                 {
-                    this.SnapToTarget();
+                    this.DiscardRedoEntries();
                     // The layer argument here comes from embedded data rather than the layer
                     // parameter, because this branch writes whole cells.
-                    this.MapEditorActionQueue.Add(new RevealEventArgs((ToggleState)EmbeddedDataReader.ReadInt32(2804), points, values, texts, EmbeddedDataReader.ReadInt32(2808), wholeCell));
+                    this.MapEditorActionQueue.Add(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2804), points, values, texts, EmbeddedDataReader.ReadInt32(2808), wholeCell));
                     int count = this.MapEditorActionQueuePosition;
                     this.ChangeCount = count + EmbeddedDataReader.ReadInt32(2812);
                 }
@@ -179,8 +179,8 @@ namespace App
 
             if (Enumerable.Any(points) && Enumerable.Any(marks))
             {
-                this.SnapToTarget();
-                this.MapEditorActionQueue.Add(new MarkEventArgs((ToggleState)EmbeddedDataReader.ReadInt32(2824), points, marks));
+                this.DiscardRedoEntries();
+                this.MapEditorActionQueue.Add(new MarkAction((ToggleState)EmbeddedDataReader.ReadInt32(2824), points, marks));
                 int count = this.MapEditorActionQueuePosition;
                 this.ChangeCount = count + EmbeddedDataReader.ReadInt32(2828);
             }

@@ -28,11 +28,11 @@ namespace App
             menuItem1 = new ToolStripMenuItem("Save sheet image", null, HandleSaveSheetClick);
             menuItem2 = new ToolStripMenuItem("Export world image", null, HandleExportWorldClick);
             menuItem3 = new ToolStripMenuItem("Exit", null, HandleExitClick);
-            menuItem4 = new ToolStripMenuItem("Undo", null, OnResetClick);
-            menuItem5 = new ToolStripMenuItem("StatusWindow", null, OnRefreshClick);
+            menuItem4 = new ToolStripMenuItem("Undo", null, OnUndoClick);
+            menuItem5 = new ToolStripMenuItem("StatusWindow", null, OnRedoClick);
             menuItem6 = new ToolStripMenuItem("Clear grid", null, ClearGridCells);
-            menuItem7 = new ToolStripMenuItem("Step back", null, OnResetViewClick);
-            menuItem8 = new ToolStripMenuItem("Step forward", null, OnRefreshViewClick);
+            menuItem7 = new ToolStripMenuItem("Step back", null, OnStepBackClick);
+            menuItem8 = new ToolStripMenuItem("Step forward", null, OnStepForwardClick);
             menuItem9 = new ToolStripMenuItem("Fit", null, HandleFitMenuClick);
             menuItem10 = new ToolStripMenuItem();
             menuItem11 = new ToolStripMenuItem("Attributes...", null, HandleAttributesClick);

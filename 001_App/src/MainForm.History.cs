@@ -11,7 +11,7 @@ namespace App {
 		/// edge. With recordHistory false, only the single cell is cleared and nothing is recorded;
 		/// undo and redo use this path.
 		/// </summary>
-		public void RemoveGroup(int x, int y, bool recordHistory = true) {
+		public void RemoveMarks(int x, int y, bool recordHistory = true) {
 			if (!recordHistory) {
 				Item target = PageCache.FindAttributeByName(Grid.Tiles[x][y]);
 				Grid.Tiles[x][y] = null;
@@ -56,37 +56,37 @@ namespace App {
 				if (elements.Any()) {
 					// Redo entries are discarded first, so the new entry lands at HistoryIndex and
 					// the index stays equal to the count of applied entries.
-					SnapToTarget();
-					History.Add(new MarkEventArgs(ToggleState.Off, points, elements));
+					DiscardRedoEntries();
+					History.Add(new MarkAction(ToggleState.Off, points, elements));
 					HistoryIndex++;
 				}
 			}
 		}
 
-		public void ShiftTilesDown() {
+		public void Undo() {
 			if (HistoryIndex <= 0 || !gridEnabled) {
 				return;
 			}
 			// Undo reverts the entry just before HistoryIndex by applying the opposite of its
 			// recorded kind.
 			MapEditorAction action = History[HistoryIndex - 1];
-			RevealEventArgs reveal = action as RevealEventArgs;
-			if (reveal != null) {
-				if (reveal.Kind == ToggleState.On) {
-					foreach (Point point in reveal.Points) {
-						RevealCells(reveal.Layer, point.X, point.Y, reveal.Overwrite, false);
+			TileAction tiles = action as TileAction;
+			if (tiles != null) {
+				if (tiles.Kind == ToggleState.On) {
+					foreach (Point point in tiles.Points) {
+						EraseCells(tiles.Layer, point.X, point.Y, tiles.Overwrite, false);
 					}
 				} else {
-					for (int i = 0; i < reveal.Points.Count; i++) {
-						FillCells(reveal.Layer, reveal.Points[i].X, reveal.Points[i].Y, reveal.Overwrite, false, reveal.Values[i], reveal.Names[i]);
+					for (int i = 0; i < tiles.Points.Count; i++) {
+						FillCells(tiles.Layer, tiles.Points[i].X, tiles.Points[i].Y, tiles.Overwrite, false, tiles.Values[i], tiles.Names[i]);
 					}
 				}
 			} else {
-				MarkEventArgs mark = action as MarkEventArgs;
+				MarkAction mark = action as MarkAction;
 				if (mark != null) {
 					if (mark.Kind == ToggleState.On) {
 						foreach (Point point in mark.Points) {
-							RemoveGroup(point.X, point.Y, false);
+							RemoveMarks(point.X, point.Y, false);
 						}
 					} else {
 						// Elements and Points are read in step, so Points needs at least as many
@@ -100,25 +100,25 @@ namespace App {
 			HistoryIndex--;
 		}
 
-		public void ShiftTilesUp() {
+		public void Redo() {
 			if (HistoryIndex >= History.Count || !gridEnabled) {
 				return;
 			}
 			// Redo reapplies the entry at HistoryIndex in its recorded direction.
 			MapEditorAction action = History[HistoryIndex];
-			RevealEventArgs reveal = action as RevealEventArgs;
-			if (reveal != null) {
-				if (reveal.Kind == ToggleState.On) {
-					for (int i = 0; i < reveal.Points.Count; i++) {
-						FillCells(reveal.Layer, reveal.Points[i].X, reveal.Points[i].Y, reveal.Overwrite, false, reveal.Values[i], reveal.Names[i]);
+			TileAction tiles = action as TileAction;
+			if (tiles != null) {
+				if (tiles.Kind == ToggleState.On) {
+					for (int i = 0; i < tiles.Points.Count; i++) {
+						FillCells(tiles.Layer, tiles.Points[i].X, tiles.Points[i].Y, tiles.Overwrite, false, tiles.Values[i], tiles.Names[i]);
 					}
 				} else {
-					foreach (Point point in reveal.Points) {
-						RevealCells(reveal.Layer, point.X, point.Y, reveal.Overwrite, false);
+					foreach (Point point in tiles.Points) {
+						EraseCells(tiles.Layer, point.X, point.Y, tiles.Overwrite, false);
 					}
 				}
 			} else {
-				MarkEventArgs mark = action as MarkEventArgs;
+				MarkAction mark = action as MarkAction;
 				if (mark != null) {
 					if (mark.Kind == ToggleState.On) {
 						for (int i = 0; i < mark.Elements.Count; i++) {
@@ -126,7 +126,7 @@ namespace App {
 						}
 					} else {
 						foreach (Point point in mark.Points) {
-							RemoveGroup(point.X, point.Y, false);
+							RemoveMarks(point.X, point.Y, false);
 						}
 					}
 				}
@@ -134,7 +134,7 @@ namespace App {
 			HistoryIndex++;
 		}
 
-		public void SnapToTarget() {
+		public void DiscardRedoEntries() {
 			if (HistoryIndex == History.Count) {
 				return;
 			}

@@ -128,8 +128,8 @@ namespace App
                     {
                         if (codeList.Any())
                         {
-                            SnapToTarget();
-                            UndoStack.Push(new RevealEventArgs((ToggleState)EmbeddedDataReader.ReadInt32(2672), list, codeList, tilesetReferenceList, layer, EmbeddedDataReader.ReadInt32(2676) != 0));
+                            DiscardRedoEntries();
+                            UndoStack.Push(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2672), list, codeList, tilesetReferenceList, layer, EmbeddedDataReader.ReadInt32(2676) != 0));
                             ChangeCount = ChangeCount + EmbeddedDataReader.ReadInt32(2680);
                         }
                     }
@@ -161,10 +161,10 @@ namespace App
                     {
                         if (codeList.Any())
                         {
-                            SnapToTarget();
+                            DiscardRedoEntries();
                             // The object undo entry takes its layer from the data reader, not from
                             // the layer argument.
-                            UndoStack.Push(new RevealEventArgs((ToggleState)EmbeddedDataReader.ReadInt32(2696), list, codeList, tilesetReferenceList, EmbeddedDataReader.ReadInt32(2700), EmbeddedDataReader.ReadInt32(2704) != 0));
+                            UndoStack.Push(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2696), list, codeList, tilesetReferenceList, EmbeddedDataReader.ReadInt32(2700), EmbeddedDataReader.ReadInt32(2704) != 0));
                             ChangeCount = ChangeCount + EmbeddedDataReader.ReadInt32(2708);
                         }
                     }
@@ -228,8 +228,8 @@ namespace App
                 {
                     if (codeList.Any())
                     {
-                        SnapToTarget();
-                        UndoStack.Push(new RevealEventArgs((ToggleState)EmbeddedDataReader.ReadInt32(2748), list, codeList, tilesetReferenceList, layer, objectLayer));
+                        DiscardRedoEntries();
+                        UndoStack.Push(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2748), list, codeList, tilesetReferenceList, layer, objectLayer));
                         ChangeCount = ChangeCount + EmbeddedDataReader.ReadInt32(2752);
                     }
                 }

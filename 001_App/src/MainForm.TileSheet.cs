@@ -168,24 +168,24 @@ namespace App
             return result;
         }
 
-        private void OnResetClick(object sender, EventArgs e)
+        private void OnUndoClick(object sender, EventArgs e)
         {
-            ShiftTilesDown();
+            Undo();
         }
 
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnRedoClick(object sender, EventArgs e)
         {
-            ShiftTilesUp();
+            Redo();
         }
 
-        private void OnResetViewClick(object sender, EventArgs e)
+        private void OnStepBackClick(object sender, EventArgs e)
         {
-            ShiftTilesDown();
+            Undo();
         }
 
-        private void OnRefreshViewClick(object sender, EventArgs e)
+        private void OnStepForwardClick(object sender, EventArgs e)
         {
-            ShiftTilesUp();
+            Redo();
         }
 
         private void OnListUsedSheetsClick(object sender, EventArgs e)

@@ -25,9 +25,9 @@ namespace App
 
     /// <summary>A change of tile codes: per point the code and sheet name, on one layer or on the
     /// overlay when Overwrite is set.</summary>
-    public class RevealEventArgs : MapEditorAction
+    public class TileAction : MapEditorAction
     {
-        public RevealEventArgs(ToggleState kind, List<Point> points, List<int> values, List<string> names, int layer, bool overwrite)
+        public TileAction(ToggleState kind, List<Point> points, List<int> values, List<string> names, int layer, bool overwrite)
             : base(kind, points)
         {
             Values = values;
@@ -43,9 +43,9 @@ namespace App
     }
 
     /// <summary>A change of attribute marks: per point the mark.</summary>
-    public class MarkEventArgs : MapEditorAction
+    public class MarkAction : MapEditorAction
     {
-        public MarkEventArgs(ToggleState kind, List<Point> points, List<CellMark> elements)
+        public MarkAction(ToggleState kind, List<Point> points, List<CellMark> elements)
             : base(kind, points)
         {
             Elements = elements;
