@@ -28,7 +28,7 @@ namespace App
         private Button newButton;
         private Button editButton;
         private Button removeRowsButton;
-        private Button saveSelectedButton;
+        private Button deleteButton;
         private CheckBox flagCheckBox;
         private Label itemsLabel;
         private BindingSource definitionsBindingSource;
@@ -84,7 +84,7 @@ namespace App
             this.definitionsListBox.Enabled = listEnabled;
             this.newButton.Enabled = listEnabled;
             this.editButton.Enabled = listEnabled;
-            this.saveSelectedButton.Enabled = listEnabled;
+            this.deleteButton.Enabled = listEnabled;
             // The editor group's visibility follows the list state, so the list and the editor are
             // never usable at the same time.
             this.editorGroupBox.Visible = (listEnabled ? 1 : 0) == EmbeddedDataReader.ReadInt32(808);
@@ -204,14 +204,14 @@ namespace App
             }
         }
 
-        private void OnSaveSelectedClick(object sender, EventArgs e)
+        private void OnDeleteClick(object sender, EventArgs e)
         {
             if (this.definitionsListBox.SelectedIndex > EmbeddedDataReader.ReadInt32(832))
             {
                 AttributeDefinition definition = PageCache.FindAttributeByName((string)this.definitionsListBox.SelectedValue);
                 if (definition != null && !TileMath.ReservedDefinitions.Contains(definition))
                 {
-                    PageCache.SaveAttributeDefinition(definition);
+                    PageCache.DeleteAttributeDefinition(definition);
                     this.RefreshDefinitionList();
                     this.mainForm.LoadAttributeList();
                 }
@@ -249,7 +249,7 @@ namespace App
             this.definitionsBindingSource = new BindingSource(this.components);
             this.newButton = new Button();
             this.editButton = new Button();
-            this.saveSelectedButton = new Button();
+            this.deleteButton = new Button();
             this.nameLabel = new Label();
             this.nameTextBox = new TextBox();
             ((ISupportInitialize)this.itemsGrid).BeginInit();
@@ -385,13 +385,13 @@ namespace App
             this.editButton.Text = EmbeddedStringReader.ReadPrefixedString(949);
             this.editButton.UseVisualStyleBackColor = EmbeddedDataReader.ReadInt32(1256) != 0;
             this.editButton.Click += new EventHandler(this.OnEditClick);
-            this.saveSelectedButton.Location = new Point(EmbeddedDataReader.ReadInt32(1260), EmbeddedDataReader.ReadInt32(1264));
-            this.saveSelectedButton.Name = EmbeddedStringReader.ReadPrefixedString(2213);
-            this.saveSelectedButton.Size = new Size(EmbeddedDataReader.ReadInt32(1268), EmbeddedDataReader.ReadInt32(1272));
-            this.saveSelectedButton.TabIndex = EmbeddedDataReader.ReadInt32(1276);
-            this.saveSelectedButton.Text = EmbeddedStringReader.ReadPrefixedString(991);
-            this.saveSelectedButton.UseVisualStyleBackColor = EmbeddedDataReader.ReadInt32(1280) != 0;
-            this.saveSelectedButton.Click += new EventHandler(this.OnSaveSelectedClick);
+            this.deleteButton.Location = new Point(EmbeddedDataReader.ReadInt32(1260), EmbeddedDataReader.ReadInt32(1264));
+            this.deleteButton.Name = EmbeddedStringReader.ReadPrefixedString(2213);
+            this.deleteButton.Size = new Size(EmbeddedDataReader.ReadInt32(1268), EmbeddedDataReader.ReadInt32(1272));
+            this.deleteButton.TabIndex = EmbeddedDataReader.ReadInt32(1276);
+            this.deleteButton.Text = EmbeddedStringReader.ReadPrefixedString(991);
+            this.deleteButton.UseVisualStyleBackColor = EmbeddedDataReader.ReadInt32(1280) != 0;
+            this.deleteButton.Click += new EventHandler(this.OnDeleteClick);
             this.nameLabel.AutoSize = EmbeddedDataReader.ReadInt32(1284) != 0;
             this.nameLabel.Location = new Point(EmbeddedDataReader.ReadInt32(1288), EmbeddedDataReader.ReadInt32(1292));
             this.nameLabel.Name = EmbeddedStringReader.ReadPrefixedString(2256);
@@ -408,7 +408,7 @@ namespace App
             this.AutoScaleDimensions = new SizeF(EmbeddedDataReader.ReadSingle(1336), EmbeddedDataReader.ReadSingle(1340));
             this.AutoScaleMode = (AutoScaleMode)EmbeddedDataReader.ReadInt32(1344);
             this.ClientSize = new Size(EmbeddedDataReader.ReadInt32(1348), EmbeddedDataReader.ReadInt32(1352));
-            this.Controls.Add(this.saveSelectedButton);
+            this.Controls.Add(this.deleteButton);
             this.Controls.Add(this.editButton);
             this.Controls.Add(this.newButton);
             this.Controls.Add(this.definitionsListBox);

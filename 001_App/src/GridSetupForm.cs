@@ -9,7 +9,7 @@ namespace App {
 		private readonly MainForm mainForm;
 
 		/// <summary>
-		/// LoadModes must run before LoadFields, because RemoveInvalidModes selects index 0 and
+		/// LoadModes must run before LoadFields, because SelectGridMode selects index 0 and
 		/// needs the empty entry in place. LoadFields runs only after mainForm is set, since it
 		/// reads mainForm.Grid.
 		/// </summary>
@@ -23,7 +23,7 @@ namespace App {
 		public void LoadModes() {
 			this.modeCombo.Items.Clear();
 			System.Windows.Forms.ComboBox.ObjectCollection emptyItems = this.modeCombo.Items;
-			// Index 0 stands for no mode, and RemoveInvalidModes falls back to it.
+			// Index 0 stands for no mode, and SelectGridMode falls back to it.
 			emptyItems.AddRange(new object[] { string.Empty });
 			System.Windows.Forms.ComboBox.ObjectCollection modeItems = this.modeCombo.Items;
 			modeItems.AddRange(AreaDefinition.LoadAll().Select(definition => (object)definition.Name).ToArray());
@@ -109,14 +109,14 @@ namespace App {
 			this.scoreBox.Text = mainForm.Grid.Score;
 			this.timeLimitBox.Text = mainForm.Grid.TimeLimit;
 			this.seedBox.Text = mainForm.Grid.Seed;
-			this.RemoveInvalidModes();
+			this.SelectGridMode();
 		}
 
 		/// <summary>
 		/// If the grid has no mode, or its mode name is not in the list, the empty entry stays
 		/// selected. If several entries match, the last one wins.
 		/// </summary>
-		public void RemoveInvalidModes() {
+		public void SelectGridMode() {
 			this.modeCombo.SelectedIndex = 0;
 			if(mainForm.Grid.Mode != null) {
 				for(var i = 1; i < this.modeCombo.Items.Count; ++i) {

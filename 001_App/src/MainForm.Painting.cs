@@ -11,7 +11,7 @@ namespace App
         {
             SourceComboBox.Items.Clear();
 
-            foreach (AttributeDefinition entry in EditorState.activeTilesets)
+            foreach (AttributeDefinition entry in EditorState.activeAttributes)
             {
                 SourceComboBox.Items.Add(entry.Name + EmbeddedStringReader.ReadPrefixedString(5116) + entry.Source + EmbeddedStringReader.ReadPrefixedString(5121));
             }
@@ -20,34 +20,34 @@ namespace App
 
         private void PickMark()
         {
-            // The combo box index is used directly on activeTilesets, so both must keep the order
+            // The combo box index is used directly on activeAttributes, so both must keep the order
             // LoadAttributeList builds.
-            AttributeDefinition fileTileset = EditorState.activeTilesets[SourceComboBox.SelectedIndex];
+            AttributeDefinition definition = EditorState.activeAttributes[SourceComboBox.SelectedIndex];
 
-            if (fileTileset != null)
+            if (definition != null)
             {
-                if (fileTileset.Items.Any())
+                if (definition.Items.Any())
                 {
-                    string fileTilesetName = fileTileset.Name;
+                    string definitionName = definition.Name;
                     CellMark currentMark = ActiveMark;
                     // With no active mark, the comparison is made against an empty name
                     // instead.
                     string currentName = (currentMark == null) ? string.Empty : currentMark.Name;
 
-                    // The current mark goes to the picker only when it belongs to this tileset;
+                    // The current mark goes to the picker only when it belongs to this attribute;
                     // otherwise the picker starts with no mark.
-                    if (string.Equals(fileTilesetName, currentName))
+                    if (string.Equals(definitionName, currentName))
                     {
-                        new ItemGridForm(this, fileTileset, ActiveMark).ShowDialog(this);
+                        new ItemGridForm(this, definition, ActiveMark).ShowDialog(this);
                     }
                     else
                     {
-                        new ItemGridForm(this, fileTileset, null).ShowDialog(this);
+                        new ItemGridForm(this, definition, null).ShowDialog(this);
                     }
                     return;
                 }
-                // A tileset with no items opens no picker and becomes the active mark directly.
-                ActiveMark = new CellMark(fileTileset);
+                // An attribute with no items opens no picker and becomes the active mark directly.
+                ActiveMark = new CellMark(definition);
             }
         }
 

@@ -17,7 +17,7 @@ namespace App
         public static readonly string pagePattern = "*.page";
         public static readonly string areaDirectory = Path.Combine(baseDirectory, "Areas");
         public static readonly string attributeDirectory = Path.Combine(TileMath.DocumentsPath, @"Cannoli\Settings");
-        public static readonly string defaultValue = ".json";
+        public static readonly string definitionExtension = ".json";
 
         public static void LoadAttributeDefinitions()
         {
@@ -30,7 +30,7 @@ namespace App
                 var result = Directory.CreateDirectory(attributeDirectory);
             }
 
-            FileInfo[] inf = directory.GetFiles("*" + defaultValue);
+            FileInfo[] inf = directory.GetFiles("*" + definitionExtension);
             for (int i = 0; i < inf.Length; i += 1)
             {
                 FileInfo file = inf[i];
@@ -73,23 +73,23 @@ namespace App
         /// Deletes the stored file and drops the entry from the list; Remove matches by equality,
         /// so pass the instance held in the list.
         /// </summary>
-        public static void SaveAttributeDefinition(AttributeDefinition _AttributeDefinition)
+        public static void DeleteAttributeDefinition(AttributeDefinition definition)
         {
-            string settings = attributeDirectory + @"\" + _AttributeDefinition.DataLocation + "_" + _AttributeDefinition.Name + defaultValue;
+            string settings = attributeDirectory + @"\" + definition.DataLocation + "_" + definition.Name + definitionExtension;
 
             File.Delete(settings);
 
-            bool res = PageCache.AttributeDefinitions.Remove(_AttributeDefinition);
+            bool res = PageCache.AttributeDefinitions.Remove(definition);
         }
 
-        public static void SaveAreaDefinition(AreaDefinition _Area)
+        public static void DeleteAreaDefinition(AreaDefinition area)
         {
             // Must match the path built in SaveAreas.
-            string settings = TileMath.AreaPath + @"\" + _Area.DirectoryName + "_" + _Area.Name + ".sarea";
+            string settings = TileMath.AreaPath + @"\" + area.DirectoryName + "_" + area.Name + ".sarea";
 
             File.Delete(settings);
 
-            bool res = PageCache.Areas.Remove(_Area);
+            bool res = PageCache.Areas.Remove(area);
         }
 
         /// <summary>
@@ -173,9 +173,9 @@ namespace App
             foreach (AttributeDefinition ad in PageCache.AttributeDefinitions.Where(_Attribute => !TileMath.DefaultAttributes.Contains(_Attribute)))
             {
                 string json = JsonConvert.SerializeObject(ad);
-                // Must match the path built in SaveAttributeDefinition, or that method won't find
+                // Must match the path built in DeleteAttributeDefinition, or that method won't find
                 // the file to delete.
-                string settings = attributeDirectory + @"\" + ad.DataLocation + "_" + ad.Name + defaultValue;
+                string settings = attributeDirectory + @"\" + ad.DataLocation + "_" + ad.Name + definitionExtension;
 
                 File.WriteAllText(settings, json);
             }
@@ -197,22 +197,22 @@ namespace App
             }
         }
 
-        public static AttributeDefinition FindAttributeByName(string Name)
+        public static AttributeDefinition FindAttributeByName(string name)
         {
             // Throws if no load has run yet, since the list is still null; returns null when no
             // name matches.
-            return AttributeDefinitions.FirstOrDefault(_Attribute => _Attribute.Name == Name);
+            return AttributeDefinitions.FirstOrDefault(_Attribute => _Attribute.Name == name);
         }
 
-        public static AttributeDefinition FindAttributeByName(CellMark editor)
+        public static AttributeDefinition FindAttributeByName(CellMark mark)
         {
-            // A null editor is looked up by an empty name instead of throwing.
-            return FindAttributeByName((editor != null) ? editor.Name : "");
+            // A null mark is looked up by an empty name instead of throwing.
+            return FindAttributeByName((mark != null) ? mark.Name : "");
         }
 
-        public static AreaDefinition FindAreaByName(string Name)
+        public static AreaDefinition FindAreaByName(string name)
         {
-            return Areas.FirstOrDefault(_Area => _Area.Name == Name);
+            return Areas.FirstOrDefault(_Area => _Area.Name == name);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace App
         /// The list and its three buttons always share one enabled state, so another entry cannot
         /// be picked while the inputs are in use.
         /// </summary>
-        private void SetGridControlEnable(bool value)
+        private void SetListEnabled(bool value)
         {
             listBoxAreas.Enabled = value;
             buttonAdd.Enabled = value;
@@ -78,7 +78,7 @@ namespace App
             AreaDefinition area = new AreaDefinition();
             UpdateInputs(area);
 
-            SetGridControlEnable(EmbeddedDataReader.ReadInt32(308) != 0);
+            SetListEnabled(EmbeddedDataReader.ReadInt32(308) != 0);
         }
 
         private void ButtonEdit_Click(object sender, EventArgs e)
@@ -90,7 +90,7 @@ namespace App
                 if (area != null)
                 {
                     UpdateInputs(area);
-                    SetGridControlEnable(EmbeddedDataReader.ReadInt32(316) != 0);
+                    SetListEnabled(EmbeddedDataReader.ReadInt32(316) != 0);
                 }
             }
         }
@@ -102,7 +102,7 @@ namespace App
                 AreaDefinition area = PageCache.FindAreaByName((string)listBoxAreas.SelectedValue);
                 if (area != null)
                 {
-                    PageCache.SaveAreaDefinition(area);
+                    PageCache.DeleteAreaDefinition(area);
                     LoadAreas();
                 }
             }
@@ -147,12 +147,12 @@ namespace App
             // Saving before the reload lets the reloaded list include this change.
             PageCache.SaveAreas();
             LoadAreas();
-            SetGridControlEnable(EmbeddedDataReader.ReadInt32(324) != 0);
+            SetListEnabled(EmbeddedDataReader.ReadInt32(324) != 0);
         }
 
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
-            SetGridControlEnable(EmbeddedDataReader.ReadInt32(328) != 0);
+            SetListEnabled(EmbeddedDataReader.ReadInt32(328) != 0);
         }
 
         protected override void Dispose(bool disposing)

@@ -13,10 +13,10 @@ namespace App
 			this.InitializeComponent();
 		}
 
-		public SearchForm(MainForm f)
+		public SearchForm(MainForm mainForm)
 		{
 			InitializeComponent();
-			this.formmain = f;
+			this.mainForm = mainForm;
 		}
 
 		private void SearchForm_Load(object sender, EventArgs e)
@@ -33,8 +33,8 @@ namespace App
 			}
 			base.Hide();
 			base.Close();
-			// Needs the MainForm constructor; with the parameterless one formmain is null.
-			this.formmain.OpenMap(listMaps.Text);
+			// Needs the MainForm constructor; with the parameterless one mainForm is null.
+			this.mainForm.OpenMap(listMaps.Text);
 		}
 
 		private void listMaps_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -45,7 +45,7 @@ namespace App
 			}
 			base.Hide();
 			base.Close();
-			this.formmain.OpenMap(listMaps.Text);
+			this.mainForm.OpenMap(listMaps.Text);
 		}
 
 		private void label_Filter_Click(object sender, EventArgs e)
@@ -86,7 +86,7 @@ namespace App
 			}
 		}
 
-		private readonly MainForm formmain;
+		private readonly MainForm mainForm;
 
 		private sealed class FilterContext
 		{

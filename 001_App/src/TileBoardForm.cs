@@ -26,54 +26,55 @@ namespace App {
       this.pictureBox_Fancy.Invalidate();
     }
     /// <summary>
-    /// With hasToDispose set the name goes to label_Blue whatever tileNumber is; otherwise only
+    /// With overlay set the name goes to label_Blue whatever tileNumber is; otherwise only
     /// tiles 0 to 3 have a label.
     /// </summary>
-    private void DrawImage(string p, int tileNumber, bool hasToDispose = false) {
-      if (hasToDispose) {
-        this.label_Blue.Text = p;
+    private void ShowSheetName(string sheetName, int tileNumber, bool overlay = false) {
+      if (overlay) {
+        this.label_Blue.Text = sheetName;
         return;
       }
       switch (tileNumber) {
         case 0:
-          this.label_Height.Text = p;
+          this.label_Height.Text = sheetName;
           break;
         case 1:
-          this.label_Width.Text = p;
+          this.label_Width.Text = sheetName;
           break;
         case 2:
-          this.label_Red.Text = p;
+          this.label_Red.Text = sheetName;
           break;
         case 3:
-          this.label_Green.Text = p;
+          this.label_Green.Text = sheetName;
           break;
       }
     }
     /// <summary>
-    /// hasToDispose reads the cell's own TileIndex and ImageName instead of layer tileNumber. A
-    /// negative index, no grid or no selected cell clears the box to white and blanks its label.
+    /// With overlay set, the box reads the cell's own TileIndex and ImageName instead of layer
+    /// tileNumber. A negative index, no grid or no selected cell clears the box to white and blanks
+    /// its label.
     /// </summary>
-    private void DrawPictureBox(PaintEventArgs e, int tileNumber, bool hasToDispose = false) {
+    private void DrawPictureBox(PaintEventArgs e, int tileNumber, bool overlay = false) {
       if (this._mainForm.Grid != null) {
-        Point? oldcoord = this._mainForm.SelectedCell;
-        if (oldcoord.HasValue) {
-          int row = oldcoord.Value.X;
-          int col = oldcoord.Value.Y;
-          if (hasToDispose) {
-            int index1 = this._mainForm.Grid.Cells[row][col].TileIndex;
-            if (index1 > -1) {
+        Point? cell = this._mainForm.SelectedCell;
+        if (cell.HasValue) {
+          int row = cell.Value.X;
+          int col = cell.Value.Y;
+          if (overlay) {
+            int overlayIndex = this._mainForm.Grid.Cells[row][col].TileIndex;
+            if (overlayIndex > -1) {
               string p = this._mainForm.Grid.Cells[row][col].ImageName;
               int page = this._mainForm.FindPageIndex(p);
-              int shiftWidth = TileMath.ColumnOf(index1, this._mainForm.Images[page].Width);
-              int shiftHeight = TileMath.RowOf(index1, this._mainForm.Images[page].Width);
-              Rectangle shift = new Rectangle(shiftWidth * _imageSize, shiftHeight * _imageSize, _imageSize, _imageSize);
+              int overlayColumn = TileMath.ColumnOf(overlayIndex, this._mainForm.Images[page].Width);
+              int overlayRow = TileMath.RowOf(overlayIndex, this._mainForm.Images[page].Width);
+              Rectangle overlaySource = new Rectangle(overlayColumn * _imageSize, overlayRow * _imageSize, _imageSize, _imageSize);
               ((Bitmap)this._mainForm.Images[page]).SetResolution(e.Graphics.DpiX, e.Graphics.DpiY);
-              e.Graphics.DrawImage(this._mainForm.Images[page], 0, 0, shift, GraphicsUnit.Pixel);
-              this.DrawImage(p, tileNumber, true);
+              e.Graphics.DrawImage(this._mainForm.Images[page], 0, 0, overlaySource, GraphicsUnit.Pixel);
+              this.ShowSheetName(p, tileNumber, true);
               return;
             }
             e.Graphics.Clear(Color.White);
-            this.DrawImage(string.Empty, tileNumber, true);
+            this.ShowSheetName(string.Empty, tileNumber, true);
             return;
           }
           int index = this._mainForm.Grid.Cells[row][col].LayerTiles[tileNumber];
@@ -85,19 +86,19 @@ namespace App {
             Rectangle source = new Rectangle(column * _imageSize, line * _imageSize, _imageSize, _imageSize);
             ((Bitmap)this._mainForm.Images[page]).SetResolution(e.Graphics.DpiX, e.Graphics.DpiY);
             e.Graphics.DrawImage(this._mainForm.Images[page], 0, 0, source, GraphicsUnit.Pixel);
-            this.DrawImage(t, tileNumber, false);
+            this.ShowSheetName(t, tileNumber, false);
             return;
           }
           e.Graphics.Clear(Color.White);
-          this.DrawImage(string.Empty, tileNumber, false);
+          this.ShowSheetName(string.Empty, tileNumber, false);
           return;
         }
         e.Graphics.Clear(Color.White);
-        this.DrawImage(string.Empty, tileNumber, hasToDispose);
+        this.ShowSheetName(string.Empty, tileNumber, overlay);
         return;
       }
       e.Graphics.Clear(Color.White);
-      this.DrawImage(string.Empty, tileNumber, hasToDispose);
+      this.ShowSheetName(string.Empty, tileNumber, overlay);
     }
     private void pictureBox_Shift_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 0, false);
     private void pictureBox_Spin_Paint(object sender, PaintEventArgs e) => this.DrawPictureBox(e, 1, false);

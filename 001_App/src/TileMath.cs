@@ -60,6 +60,6 @@ namespace App
     public static class EditorState
     {
         /// <summary>The attribute sheets offered for painting: every loaded definition.</summary>
-        public static List<AttributeDefinition> activeTilesets => PageCache.AttributeDefinitions;
+        public static List<AttributeDefinition> activeAttributes => PageCache.AttributeDefinitions;
     }
 }

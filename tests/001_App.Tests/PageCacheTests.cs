@@ -64,7 +64,7 @@ namespace App.Tests
             Assert.All(TileMath.DefaultAttributes, builtIn =>
                 Assert.False(File.Exists(SettingsFile(builtIn.DataLocation + "_" + builtIn.Name + ".json"))));
 
-            PageCache.SaveAttributeDefinition(added);
+            PageCache.DeleteAttributeDefinition(added);
 
             Assert.False(File.Exists(file));
             Assert.Null(PageCache.FindAttributeByName(unique));
@@ -115,7 +115,7 @@ namespace App.Tests
             AreaDefinition reloaded = PageCache.FindAreaByName(area.Name);
             Assert.Equal(area.Title, reloaded.Title);
 
-            PageCache.SaveAreaDefinition(reloaded);
+            PageCache.DeleteAreaDefinition(reloaded);
             PageCache.Areas = null;
             PageCache.LoadAreas();
 
