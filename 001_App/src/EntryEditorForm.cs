@@ -69,8 +69,7 @@ namespace App
 
         private void OnNewClick(object sender, EventArgs e)
         {
-            AttributeDefinition definition = new AttributeDefinition();
-            this.LoadDefinition(definition);
+            this.LoadDefinition(new AttributeDefinition());
             this.SetListEnabled(EmbeddedDataReader.ReadInt32(800) != 0);
         }
 

@@ -22,11 +22,9 @@ namespace App {
 
 		public void LoadModes() {
 			this.modeCombo.Items.Clear();
-			System.Windows.Forms.ComboBox.ObjectCollection emptyItems = this.modeCombo.Items;
 			// Index 0 stands for no mode, and SelectGridMode falls back to it.
-			emptyItems.AddRange(new object[] { string.Empty });
-			System.Windows.Forms.ComboBox.ObjectCollection modeItems = this.modeCombo.Items;
-			modeItems.AddRange(AreaDefinition.LoadAll().Select(definition => (object)definition.Name).ToArray());
+			this.modeCombo.Items.AddRange(new object[] { string.Empty });
+			this.modeCombo.Items.AddRange(AreaDefinition.LoadAll().Select(definition => (object)definition.Name).ToArray());
 		}
 
 		private void OkButtonClick(object sender, System.EventArgs e) {
@@ -187,7 +185,6 @@ namespace App {
 					marks[y][x] = this.mainForm.Grid.Marks[y][x];
 				}
 			}
-			var owner = this.mainForm;
 			var resized = new AreaRecord(rows, columns);
 			resized.Shuffle = oldGrid.Shuffle;
 			resized.Score = oldGrid.Score;
@@ -200,7 +197,7 @@ namespace App {
 			resized.Seed = oldGrid.Seed;
 			// From here on, mainForm.Grid is the new record, so old data is read only from parts
 			// and marks.
-			owner.Grid = resized;
+			this.mainForm.Grid = resized;
 			for(var y = 0; y < rows; ++y) {
 				for(var x = 0; x < columns; ++x) {
 					for(var i = 0; i < 4; ++i) {

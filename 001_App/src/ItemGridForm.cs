@@ -30,11 +30,10 @@ public sealed class ItemGridForm : Form
       // Each row is copied into a new GridRow, so grid edits leave the source's rows unchanged.
       foreach (GridRow sourceRow in source.Rows)
       {
-        List<GridRow> rows = this.cellMark.Rows;
         GridRow newRow = new GridRow();
         newRow.Name = sourceRow.Name;
         newRow.Value = sourceRow.Value;
-        rows.Add(newRow);
+        this.cellMark.Rows.Add(newRow);
       }
     }
     else
@@ -44,10 +43,9 @@ public sealed class ItemGridForm : Form
       // succeeds.
       foreach (ItemRecord record in attributeDefinition.Records)
       {
-        List<GridRow> rows = this.cellMark.Rows;
         GridRow newRow = new GridRow();
         newRow.Name = record.Name;
-        rows.Add(newRow);
+        this.cellMark.Rows.Add(newRow);
       }
     }
     this.totalTileCount.Text = "total: " + this.cellMark.TotalCount;
@@ -62,10 +60,10 @@ public sealed class ItemGridForm : Form
     foreach (GridRow row in this.cellMark.Rows)
     {
       // Matches by name and takes the first match. Rows with no matching record skip the check.
-      ItemRecord record = this.attributeDefinition.Records.FirstOrDefault<ItemRecord>(candidate => candidate.Name == row.Name);
+      ItemRecord record = this.attributeDefinition.Records.FirstOrDefault(candidate => candidate.Name == row.Name);
       if (record != null && string.IsNullOrEmpty(row.Value) && !record.IsOptional)
       {
-        this.mainForm.SetStatus(row.Name + EmbeddedStringReader.ReadPrefixedString(12689), new Color?(Color.Red));
+        this.mainForm.SetStatus(row.Name + EmbeddedStringReader.ReadPrefixedString(12689), Color.Red);
         // Stops at the first empty required entry. Nothing is handed back and the window stays
         // open.
         return;
@@ -79,9 +77,8 @@ public sealed class ItemGridForm : Form
   {
     if (disposing)
     {
-      IContainer components = this.components;
-      if (components != null)
-        components.Dispose();
+      if (this.components != null)
+        this.components.Dispose();
     }
     base.Dispose(disposing);
   }

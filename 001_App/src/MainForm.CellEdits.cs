@@ -33,17 +33,16 @@ namespace App
             List<Point> points = new List<Point>();
             List<int> values = new List<int>();
             List<string> texts = new List<string>();
-            Point size;
             int i;
             int j;
 
             if (this.ColumnModeRadio.Checked)
             {
-                // The size is fetched again after every step, so the loop bound follows its
+                // The brush size is read again at every step, so the loop bound follows its
                 // current value rather than one captured at the start.
-                for (i = x, size = this.SelectedBrush; i < x + size.X; i += EmbeddedDataReader.ReadInt32(2776), size = this.SelectedBrush)
+                for (i = x; i < x + this.SelectedBrush.X; i += EmbeddedDataReader.ReadInt32(2776))
                 {
-                    for (j = y, size = this.SelectedBrush; j < y + size.Y; j += EmbeddedDataReader.ReadInt32(2772), size = this.SelectedBrush)
+                    for (j = y; j < y + this.SelectedBrush.Y; j += EmbeddedDataReader.ReadInt32(2772))
                     {
                         // The selection may run past the grid edge, and the bound checks
                         // short-circuit before indexing so those positions are skipped. Only cells
@@ -64,20 +63,19 @@ namespace App
 
                 // An undo entry is raised and the counter advanced only when at least one cell
                 // changed. An empty or off-grid selection still refreshes the tiles.
-                if (Enumerable.Any(points) && Enumerable.Any(values))
+                if (points.Any() && values.Any())
                 {
                     this.DiscardRedoEntries();
                     this.MapEditorActionQueue.Add(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2780), points, values, texts, layer, wholeCell));
-                    int count = this.MapEditorActionQueuePosition;
-                    this.ChangeCount = count + EmbeddedDataReader.ReadInt32(2784);
+                    this.ChangeCount += EmbeddedDataReader.ReadInt32(2784);
                 }
             }
 
             if (this.OpenModeRadio.Checked)
             {
-                for (i = x, size = this.SelectedBrush; i < x + size.X; i += EmbeddedDataReader.ReadInt32(2800), size = this.SelectedBrush)
+                for (i = x; i < x + this.SelectedBrush.X; i += EmbeddedDataReader.ReadInt32(2800))
                 {
-                    for (j = y, size = this.SelectedBrush; j < y + size.Y; j += EmbeddedDataReader.ReadInt32(2796), size = this.SelectedBrush)
+                    for (j = y; j < y + this.SelectedBrush.Y; j += EmbeddedDataReader.ReadInt32(2796))
                     {
                         if (i < this.Grid.Width && j < this.Grid.Height && this.Grid.tileMap[i][j].Overlay > EmbeddedDataReader.ReadInt32(2788))
                         {
@@ -91,14 +89,13 @@ namespace App
                     }
                 }
 
-                if (Enumerable.Any(points) && Enumerable.Any(values))
+                if (points.Any() && values.Any())
                 {
                     this.DiscardRedoEntries();
                     // The layer argument here comes from embedded data rather than the layer
                     // parameter, because this branch writes whole cells.
                     this.MapEditorActionQueue.Add(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2804), points, values, texts, EmbeddedDataReader.ReadInt32(2808), wholeCell));
-                    int count = this.MapEditorActionQueuePosition;
-                    this.ChangeCount = count + EmbeddedDataReader.ReadInt32(2812);
+                    this.ChangeCount += EmbeddedDataReader.ReadInt32(2812);
                 }
             }
 
@@ -119,7 +116,7 @@ namespace App
 
                     // The target is added only when every entry passes HasOtherName. An empty
                     // collection also passes.
-                    if (check.Target != null && Enumerable.All(this.Grid.Attributes, check.HasOtherName))
+                    if (check.Target != null && this.Grid.Attributes.All(check.HasOtherName))
                     {
                         this.Grid.Attributes.Add(check.Target);
                     }
@@ -136,13 +133,12 @@ namespace App
 
             List<Point> points = new List<Point>();
             List<CellMark> marks = new List<CellMark>();
-            Point size;
             int i;
             int j;
 
-            for (i = x, size = this.SelectedBrush; i < x + size.X; i += EmbeddedDataReader.ReadInt32(2820), size = this.SelectedBrush)
+            for (i = x; i < x + this.SelectedBrush.X; i += EmbeddedDataReader.ReadInt32(2820))
             {
-                for (j = y, size = this.SelectedBrush; j < y + size.Y; j += EmbeddedDataReader.ReadInt32(2816), size = this.SelectedBrush)
+                for (j = y; j < y + this.SelectedBrush.Y; j += EmbeddedDataReader.ReadInt32(2816))
                 {
                     if (i < this.Grid.Width && j < this.Grid.Height)
                     {
@@ -158,7 +154,7 @@ namespace App
                                 marks.Add(mark);
                                 check.Target = PageCache.FindAttributeByName(mark);
 
-                                if (check.Target != null && Enumerable.All(this.Grid.Attributes, check.HasOtherName))
+                                if (check.Target != null && this.Grid.Attributes.All(check.HasOtherName))
                                 {
                                     this.Grid.Attributes.Add(check.Target);
                                 }
@@ -177,12 +173,11 @@ namespace App
                 }
             }
 
-            if (Enumerable.Any(points) && Enumerable.Any(marks))
+            if (points.Any() && marks.Any())
             {
                 this.DiscardRedoEntries();
                 this.MapEditorActionQueue.Add(new MarkAction((ToggleState)EmbeddedDataReader.ReadInt32(2824), points, marks));
-                int count = this.MapEditorActionQueuePosition;
-                this.ChangeCount = count + EmbeddedDataReader.ReadInt32(2828);
+                this.ChangeCount += EmbeddedDataReader.ReadInt32(2828);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace App
 
             SetStatus(Strings.S_6138, Color.Pink);
             Dictionary<Cell, Point> locations = new Dictionary<Cell, Point>();
-            HashSet<string> noDeepStitch = new HashSet<string>();
+            HashSet<string> queuedNames = new HashSet<string>();
 
 
             Queue<(Cell, Point)> queue = new Queue<(Cell, Point)>();
@@ -31,24 +31,21 @@ namespace App
 
             // The start cell's Value is added before the loop, so it is already in the set when
             // its neighbours are examined.
-            _ = noDeepStitch.Add(Grid.Value);
-            {
-                string text = Strings.S_6251;
-                SetStatus(text);
-            }
+            _ = queuedNames.Add(Grid.Value);
+            SetStatus(Strings.S_6251);
             while (queue.Count > 0)
             {
-                (Cell cm, Point cPos) = queue.Dequeue();
+                (Cell map, Point position) = queue.Dequeue();
                 // Add throws on a duplicate key, so every Cell must reach the queue at most once.
-                locations.Add(cm, cPos);
-                _ = TryGetValue_WriteToDisk_Recurse(noDeepStitch, queue, cm, cPos, cm.Up, "u");
-                _ = TryGetValue_WriteToDisk_Recurse(noDeepStitch, queue, cm, cPos, cm.Down, "d");
-                _ = TryGetValue_WriteToDisk_Recurse(noDeepStitch, queue, cm, cPos, cm.Left, "l");
-                _ = TryGetValue_WriteToDisk_Recurse(noDeepStitch, queue, cm, cPos, cm.Right, "r");
+                locations.Add(map, position);
+                _ = EnqueueNeighbour(queuedNames, queue, map, position, map.Up, "u");
+                _ = EnqueueNeighbour(queuedNames, queue, map, position, map.Down, "d");
+                _ = EnqueueNeighbour(queuedNames, queue, map, position, map.Left, "l");
+                _ = EnqueueNeighbour(queuedNames, queue, map, position, map.Right, "r");
             }
             int offsetX = SIZE_OFFSET;
             int offsetY = SIZE_OFFSET;
-            Image old = Image.Black(offsetX, offsetY);
+            Image canvas = Image.Black(offsetX, offsetY);
             int marked = 0;
             int originX = 0;
             int originY = 0;
@@ -57,11 +54,11 @@ namespace App
             _ = Directory.CreateDirectory(path: outDir);
             foreach (KeyValuePair<Cell, Point> entry in locations)
             {
-                Cell cm = entry.Key;
+                Cell map = entry.Key;
                 Point p = entry.Value;
-                using (Bitmap img_cmw = BuildTileSheet(cm))
+                using (Bitmap sheet = BuildTileSheet(map))
                 {
-                    img_cmw.Save(string.Format(Strings.S_7029, outDir, p), ImageFormat.Png);
+                    sheet.Save(string.Format(Strings.S_7029, outDir, p), ImageFormat.Png);
                 }
                 // The bitmap was saved and disposed by the using block above, so this reads back
                 // the finished file.
@@ -69,8 +66,8 @@ namespace App
                 // The position uses the origin from before this tile's adjustment, so any origin
                 // shift below affects only tiles placed later. expand: true lets the canvas grow
                 // past its current bounds.
-                Image previous = old;
-                old = old.Insert(current, (p.X + originX) * Grid.Width * TILE_SIZE,
+                Image previous = canvas;
+                canvas = canvas.Insert(current, (p.X + originX) * Grid.Width * TILE_SIZE,
                     (p.Y + originY) * Grid.Height * TILE_SIZE, expand: true);
                 // The merged image holds its own references to both inputs.
                 previous.Dispose();
@@ -86,8 +83,7 @@ namespace App
                     originY += (EXPAND_MIN - (p.Y + originY));
                 }
 
-                string cmFormat = string.Format(Strings.S_7073, ++marked, locations.Count);
-                SetStatus(cmFormat);
+                SetStatus(string.Format(Strings.S_7073, ++marked, locations.Count));
             }
             SetStatus(Strings.S_7110);
 
@@ -96,8 +92,8 @@ namespace App
             {
                 _ = Directory.CreateDirectory(PageCache.areaDirectory);
             }
-            old.WriteToFile(fileName);
-            old.Dispose();
+            canvas.WriteToFile(fileName);
+            canvas.Dispose();
             // The per-tile files are deleted only after the merged image is written, together with
             // their folder.
             Directory.Delete(outDir, true);

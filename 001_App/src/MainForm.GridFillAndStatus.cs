@@ -155,15 +155,13 @@ namespace App
 
 			if (Grid != null && PartCursor.HasValue)
 			{
-				var parts = Grid.Parts;
-				Part part = parts[PartCursor.Value.X][PartCursor.Value.Y];
+				Part part = Grid.Parts[PartCursor.Value.X][PartCursor.Value.Y];
 				TileBoard.PartLabel.Text = BuildRowSummary(part);
 			}
 
 			if (Grid != null && ElementCursor.HasValue)
 			{
-				var elements = Grid.Elements;
-				var element = elements[ElementCursor.Value.X][ElementCursor.Value.Y];
+				var element = Grid.Elements[ElementCursor.Value.X][ElementCursor.Value.Y];
 				// The element is null for a cell without one, which leaves the labels empty.
 				if (element != null)
 				{
@@ -184,9 +182,8 @@ namespace App
 
 			if (ViewTilesItem.Checked && gridEnabled)
 			{
-				var grid = Grid;
 				// With no grid loaded, the path is empty.
-				string filePath = grid == null ? string.Empty : grid.FilePath;
+				string filePath = Grid == null ? string.Empty : Grid.FilePath;
 
 				if (!string.IsNullOrEmpty(filePath) && LastChanged.HasValue)
 				{

@@ -15,7 +15,7 @@ namespace App {
 			if (!recordHistory) {
 				Item target = PageCache.FindAttributeByName(Grid.Tiles[x][y]);
 				Grid.Tiles[x][y] = null;
-				if ((object) target != null) {
+				if (target != null) {
 					if (Grid.Items.Any(item => item == target)) {
 						// The item is dropped only once no tile anywhere in the grid still maps to
 						// it, so the whole grid is scanned for each cleared cell.
@@ -40,7 +40,7 @@ namespace App {
 								elements.Add(Grid.Tiles[i][j]);
 								Item target = PageCache.FindAttributeByName(Grid.Tiles[i][j]);
 								Grid.Tiles[i][j] = null;
-								if ((object) target != null) {
+								if (target != null) {
 									if (Grid.Items.Any(item => item == target)) {
 										if (!Grid.Tiles.SelectMany(row => row).Any(element => PageCache.FindAttributeByName(element) == target)) {
 											Grid.Items.Remove(Grid.Items.First(item => item == target));

@@ -101,7 +101,7 @@ namespace App
         /// Queues the neighbour with this name, one step in the given direction (u, d, l or r), if
         /// it exists and hasn't been queued yet.
         /// </summary>
-        private static bool TryGetValue_WriteToDisk_Recurse(HashSet<string> seen, Queue<(AreaRecord, Point)> queue, AreaRecord current, Point position, string next, string direction)
+        private static bool EnqueueNeighbour(HashSet<string> seen, Queue<(AreaRecord, Point)> queue, AreaRecord current, Point position, string next, string direction)
         {
             if (string.IsNullOrEmpty(next) || !seen.Add(next))
             {

@@ -76,8 +76,7 @@ namespace App
                 Grid.Area = null;
             }
 
-            string message = EmbeddedStringReader.ReadPrefixedString(5865);
-            SetStatus(message, null);
+            SetStatus(EmbeddedStringReader.ReadPrefixedString(5865), null);
         }
 
         private void ListUsedTilesets()

@@ -6,12 +6,11 @@ namespace App {
     public sealed partial class MainForm : Form {
 
         void ApplyLevel(object sender, EventArgs e) {
-            RadioButton rb = ColumnModeRadio;
             string text = EmbeddedStringReader.ReadPrefixedString(7316);
             // The caption shows the slider value plus a stored offset. With an offset k, slider
             // value 5 shows 5 + k after the prefix.
             int rot = LevelTrack.Value + EmbeddedDataReader.ReadInt32(3752);
-            rb.Text = text + rot.ToString();
+            ColumnModeRadio.Text = text + rot.ToString();
         }
 
         void EnableTrackOnCheck(object sender, EventArgs e) {
@@ -131,22 +130,16 @@ namespace App {
                 FirstBox.Text = EmbeddedStringReader.ReadPrefixedString(7418);
                 num = EmbeddedDataReader.ReadInt32(3964);
             }
-            int num2;
             // Over the limit, the box text and num are both set to Grid.Width.
             if (num > Grid.Width) {
                 // Passes no color, unlike the red used for the parse and minimum errors.
-                string text = EmbeddedStringReader.ReadPrefixedString(7530);
-                Color? color = default;
-                SetStatus(text, color);
-                TextBox textBox = FirstBox;
-                num = num2 = Grid.Width;
-                textBox.Text = num2.ToString();
+                SetStatus(EmbeddedStringReader.ReadPrefixedString(7530), null);
+                num = Grid.Width;
+                FirstBox.Text = num.ToString();
             }
-            MainForm owner = this;
-            Point location = Location;
             // Point is a struct and Location returns a copy, so Location.X cannot be assigned
             // directly. A new Point keeps Y and replaces only X.
-            owner.Location = new Point(num, location.Y);
+            Location = new Point(num, Location.Y);
         }
 
         void ValidateSecondBox(object sender, EventArgs e) {
@@ -162,21 +155,15 @@ namespace App {
                 SecondBox.Text = EmbeddedStringReader.ReadPrefixedString(7418);
                 num = EmbeddedDataReader.ReadInt32(3972);
             }
-            int num2;
             // Over the limit, the box text and num are both set to Grid.Height.
             if (num > Grid.Height) {
-                string text = EmbeddedStringReader.ReadPrefixedString(7872);
-                Color? color = default;
-                SetStatus(text, color);
-                TextBox textBox = SecondBox;
-                num = num2 = Grid.Height;
-                textBox.Text = num2.ToString();
+                SetStatus(EmbeddedStringReader.ReadPrefixedString(7872), null);
+                num = Grid.Height;
+                SecondBox.Text = num.ToString();
             }
-            MainForm owner = this;
-            Point location = Location;
             // Keeps the current X and replaces only Y, for the same struct-copy reason as in
             // ValidateFirstBox.
-            owner.Location = new Point(location.X, num);
+            Location = new Point(Location.X, num);
         }
 
         void ShowOptionGroups(object sender, EventArgs e) {

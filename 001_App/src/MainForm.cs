@@ -432,11 +432,9 @@ namespace App
             get
             {
                 var createParams = base.CreateParams;
-                var createParamsExStyle = createParams.ExStyle;
                 // Adds one extended window style bit on top of the base styles and leaves the
                 // other bits as they are.
-                createParamsExStyle |= 0x0020000;
-                createParams.ExStyle = createParamsExStyle;
+                createParams.ExStyle |= 0x0020000;
 
                 return createParams;
             }

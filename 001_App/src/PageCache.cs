@@ -24,10 +24,9 @@ namespace App
             EnsureAttributeDefinitions();
 
             DirectoryInfo directory = new DirectoryInfo(attributeDirectory);
-            bool exists = Directory.Exists(attributeDirectory);
-            if (!exists)
+            if (!Directory.Exists(attributeDirectory))
             {
-                var result = Directory.CreateDirectory(attributeDirectory);
+                Directory.CreateDirectory(attributeDirectory);
             }
 
             FileInfo[] inf = directory.GetFiles("*" + definitionExtension);
@@ -79,7 +78,7 @@ namespace App
 
             File.Delete(settings);
 
-            bool res = PageCache.AttributeDefinitions.Remove(definition);
+            PageCache.AttributeDefinitions.Remove(definition);
         }
 
         public static void DeleteAreaDefinition(AreaDefinition area)
@@ -89,7 +88,7 @@ namespace App
 
             File.Delete(settings);
 
-            bool res = PageCache.Areas.Remove(area);
+            PageCache.Areas.Remove(area);
         }
 
         /// <summary>
@@ -101,8 +100,7 @@ namespace App
             if (PageCache.AttributeDefinitions == null)
             {
                 PageCache.AttributeDefinitions = new List<AttributeDefinition>();
-                List<AttributeDefinition> definitions = PageCache.AttributeDefinitions;
-                definitions.AddRange(new AttributeDefinition[]
+                PageCache.AttributeDefinitions.AddRange(new AttributeDefinition[]
                 {
                     TileMath.FirstDefaultAttribute,
                     TileMath.SecondDefaultAttribute,
@@ -116,10 +114,9 @@ namespace App
             EnsureAreaDefinitions();
 
             DirectoryInfo directory = new DirectoryInfo(TileMath.AreaPath);
-            bool exists = Directory.Exists(TileMath.AreaPath);
-            if (!exists)
+            if (!Directory.Exists(TileMath.AreaPath))
             {
-                var result = Directory.CreateDirectory(TileMath.AreaPath);
+                Directory.CreateDirectory(TileMath.AreaPath);
             }
 
             // Every area file is read, since SaveAreas names files DirectoryName + "_" + Name
@@ -165,7 +162,7 @@ namespace App
         {
             if (!Directory.Exists(attributeDirectory))
             {
-                var result = Directory.CreateDirectory(attributeDirectory);
+                Directory.CreateDirectory(attributeDirectory);
             }
 
             // Built-in attributes are never written; they are re-seeded in memory on every run
@@ -185,7 +182,7 @@ namespace App
         {
             if (!Directory.Exists(TileMath.AreaPath))
             {
-                var result = Directory.CreateDirectory(TileMath.AreaPath);
+                Directory.CreateDirectory(TileMath.AreaPath);
             }
 
             foreach (AreaDefinition area in PageCache.Areas)

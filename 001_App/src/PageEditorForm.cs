@@ -75,8 +75,7 @@ namespace App
 
         private void ButtonAdd_Click(object sender, EventArgs e)
         {
-            AreaDefinition area = new AreaDefinition();
-            UpdateInputs(area);
+            UpdateInputs(new AreaDefinition());
 
             SetListEnabled(EmbeddedDataReader.ReadInt32(308) != 0);
         }

@@ -56,12 +56,12 @@ namespace App
 
 		private void textbox_filter_KeyDown(object sender, KeyEventArgs e)
 		{
-			// Enter (13) or Right arrow (39) applies the filter; other keys only edit the text.
-			if (e.KeyValue == 13 || e.KeyValue == 39)
+			// Enter or Right arrow applies the filter; other keys only edit the text.
+			if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Right)
 			{
 				this.LoadDataList(textbox_filter.Text);
-				// KeyValue is 13 or 39 here, never 38, so this always marks the key handled.
-				e.Handled = (e.KeyValue != 38);
+				// The key is Enter or Right here, never Up, so this always marks the key handled.
+				e.Handled = (e.KeyCode != Keys.Up);
 			}
 		}
 
