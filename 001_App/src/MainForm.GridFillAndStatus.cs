@@ -156,7 +156,7 @@ namespace App
 			if (Grid != null && PartCursor.HasValue)
 			{
 				Part part = Grid.Parts[PartCursor.Value.X][PartCursor.Value.Y];
-				TileBoard.PartLabel.Text = BuildRowSummary(part);
+				TileBoard.PartLabel.Text = BuildLayerSummary(part);
 			}
 
 			if (Grid != null && ElementCursor.HasValue)
@@ -201,7 +201,7 @@ namespace App
 		/// Gives a fixed string for large parts; otherwise the last matching index wins, because
 		/// later hits overwrite earlier ones.
 		/// </summary>
-		private static string BuildRowSummary(Part part)
+		private static string BuildLayerSummary(Part part)
 		{
 			if (part.Count > EmbeddedDataReader.ReadInt32(3188))
 				return EmbeddedStringReader.ReadPrefixedString(5852);

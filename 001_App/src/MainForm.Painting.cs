@@ -55,14 +55,14 @@ namespace App
         /// Paints the given layer at one cell, a brush area or a copied range, and records every
         /// changed cell as one undo entry.
         /// </summary>
-        public void FillCells(int layer, int xPos, int yPos, bool objectLayer, bool selectionToggle = true,
+        public void FillCells(int layer, int xPos, int yPos, bool objectLayer, bool record = true,
            int? code = null, string tileset = null)
         {
             if (!Images.Any()) return;
 
             // This direct path writes a single cell with no bounds check and pushes no undo entry;
             // with no code it only refreshes the view.
-            if (!selectionToggle)
+            if (!record)
             {
                 if (code.HasValue)
                 {
