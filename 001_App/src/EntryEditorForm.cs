@@ -159,7 +159,7 @@ namespace App
             // Saving happens before the list refresh, because RefreshDefinitionList reloads from
             // the store and would otherwise drop these edits.
             PageCache.SaveAttributeDefinitions();
-            this.mainForm.LoadAttributeList();
+            this.mainForm.LoadImages();
             this.RefreshDefinitionList();
             this.SetListEnabled(EmbeddedDataReader.ReadInt32(816) != 0);
         }
@@ -212,7 +212,7 @@ namespace App
                 {
                     PageCache.DeleteAttributeDefinition(definition);
                     this.RefreshDefinitionList();
-                    this.mainForm.LoadAttributeList();
+                    this.mainForm.LoadImages();
                 }
             }
         }

@@ -67,24 +67,24 @@ namespace App {
 					if(MessageBox.Show(EmbeddedStringReader.ReadPrefixedString(3350), EmbeddedStringReader.ReadPrefixedString(3646), MessageBoxButtons.YesNo) == DialogResult.Yes) {
 						ResizeGrid(rows, columns);
 						mainForm.SetStatus(EmbeddedStringReader.ReadPrefixedString(3719), null);
-						mainForm.OnDataChanged(EventArgs.Empty);
+						mainForm.OnGameOver(EventArgs.Empty);
 					} else {
 						mainForm.SetStatus(EmbeddedStringReader.ReadPrefixedString(3774), System.Drawing.Color.Red);
 						this.rowBox.Text = mainForm.Grid.RowCount.ToString();
 						this.columnBox.Text = mainForm.Grid.ColumnCount.ToString();
-						// Declining the shrink also skips ApplyMapSettings, so the other settings are
+						// Declining the shrink also skips AddFileEntry, so the other settings are
 						// not applied.
 						return;
 					}
 				} else {
 					ResizeGrid(rows, columns);
 					mainForm.SetStatus(EmbeddedStringReader.ReadPrefixedString(3719), null);
-					mainForm.OnDataChanged(EventArgs.Empty);
+					mainForm.OnGameOver(EventArgs.Empty);
 				}
 			}
-			mainForm.ApplyMapSettings(this.widthBox.Text, this.heightBox.Text, this.modeCombo.Text, this.shuffleCheck.Checked, this.nameBox.Text, this.scoreBox.Text, this.timeLimitBox.Text, this.seedBox.Text, this.autoSaveCheck.Checked);
+			mainForm.AddFileEntry(this.widthBox.Text, this.heightBox.Text, this.modeCombo.Text, this.shuffleCheck.Checked, this.nameBox.Text, this.scoreBox.Text, this.timeLimitBox.Text, this.seedBox.Text, this.autoSaveCheck.Checked);
 			LoadFields();
-			mainForm.OnDataChanged(EventArgs.Empty);
+			mainForm.OnGameOver(EventArgs.Empty);
 		}
 
 		/// <summary>

@@ -11,7 +11,7 @@ namespace App
         /// With record false, the cell is written directly with no bounds check, no undo entry and
         /// no counter change, so x and y must already lie inside the grid.
         /// </summary>
-        public void EraseCells(int layer, int x, int y, bool wholeCell, bool record = true)
+        public void RevealCells(int layer, int x, int y, bool wholeCell, bool record = true)
         {
             if (!record)
             {
@@ -24,7 +24,7 @@ namespace App
                     Grid.tileMap[x][y].SetValue(EmbeddedDataReader.ReadInt32(2760), string.Empty);
                 }
 
-                this.TileBoard.ShowTiles();
+                this.SourceFile.ShowTiles();
                 return;
             }
 
@@ -65,7 +65,7 @@ namespace App
                 // changed. An empty or off-grid selection still refreshes the tiles.
                 if (points.Any() && values.Any())
                 {
-                    this.DiscardRedoEntries();
+                    this.SnapToTarget();
                     this.MapEditorActionQueue.Add(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2780), points, values, texts, layer, wholeCell));
                     this.ChangeCount += EmbeddedDataReader.ReadInt32(2784);
                 }
@@ -91,7 +91,7 @@ namespace App
 
                 if (points.Any() && values.Any())
                 {
-                    this.DiscardRedoEntries();
+                    this.SnapToTarget();
                     // The layer argument here comes from embedded data rather than the layer
                     // parameter, because this branch writes whole cells.
                     this.MapEditorActionQueue.Add(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2804), points, values, texts, EmbeddedDataReader.ReadInt32(2808), wholeCell));
@@ -99,7 +99,7 @@ namespace App
                 }
             }
 
-            this.TileBoard.ShowTiles();
+            this.SourceFile.ShowTiles();
             return;
         }
 
@@ -175,7 +175,7 @@ namespace App
 
             if (points.Any() && marks.Any())
             {
-                this.DiscardRedoEntries();
+                this.SnapToTarget();
                 this.MapEditorActionQueue.Add(new MarkAction((ToggleState)EmbeddedDataReader.ReadInt32(2824), points, marks));
                 this.ChangeCount += EmbeddedDataReader.ReadInt32(2828);
             }

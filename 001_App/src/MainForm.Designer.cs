@@ -29,7 +29,7 @@ namespace App
             menuItem2 = new ToolStripMenuItem("Export world image", null, HandleExportWorldClick);
             menuItem3 = new ToolStripMenuItem("Exit", null, HandleExitClick);
             menuItem4 = new ToolStripMenuItem("Undo", null, OnUndoClick);
-            menuItem5 = new ToolStripMenuItem("StatusWindow", null, OnRedoClick);
+            menuItem5 = new ToolStripMenuItem("Redo", null, OnRedoClick);
             menuItem6 = new ToolStripMenuItem("Clear grid", null, ClearGridCells);
             menuItem7 = new ToolStripMenuItem("Step back", null, OnStepBackClick);
             menuItem8 = new ToolStripMenuItem("Step forward", null, OnStepForwardClick);

@@ -24,7 +24,7 @@ namespace App
 				{
 					// One tile index from the selected cell is written to every grid cell, so the
 					// whole grid gets the same tile.
-					int tile = TileMath.TileIndex(CellColumn, CellRow, Images[FindPageIndex(SelectedPageName)].Width);
+					int tile = TileMath.TileIndex(CellColumn, CellRow, Images[FindPageIndex(DefaultLabel)].Width);
 
 					for (int x = EmbeddedDataReader.ReadInt32(3100); x < Grid.Columns; x += EmbeddedDataReader.ReadInt32(3112))
 					{
@@ -33,9 +33,9 @@ namespace App
 							// Column mode writes the tile at the level from LevelTrack; otherwise
 							// the tile is set without a level.
 							if (ColumnModeRadio.Checked)
-								Grid.Parts[x][y].SetLevelTile(level, tile, SelectedPageName);
+								Grid.Parts[x][y].SetLevelTile(level, tile, DefaultLabel);
 							else
-								Grid.Parts[x][y].SetTile(tile, SelectedPageName);
+								Grid.Parts[x][y].SetTile(tile, DefaultLabel);
 						}
 					}
 				}
@@ -60,11 +60,11 @@ namespace App
 									{
 										// The index is worked out per offset so that each copy
 										// keeps the layout of the selected block.
-										int tile = TileMath.TileIndex(CellColumn + dx, CellRow + dy, Images[FindPageIndex(SelectedPageName)].Width);
+										int tile = TileMath.TileIndex(CellColumn + dx, CellRow + dy, Images[FindPageIndex(DefaultLabel)].Width);
 										if (ColumnModeRadio.Checked)
-											Grid.Parts[x + dx][y + dy].SetLevelTile(level, tile, SelectedPageName);
+											Grid.Parts[x + dx][y + dy].SetLevelTile(level, tile, DefaultLabel);
 										else
-											Grid.Parts[x + dx][y + dy].SetTile(tile, SelectedPageName);
+											Grid.Parts[x + dx][y + dy].SetTile(tile, DefaultLabel);
 									}
 								}
 							}
@@ -105,19 +105,19 @@ namespace App
 			// A panel that is already shown with no pending timestamp is left without a hide
 			// timer. Otherwise each message restarts the clock, so the delay counts from the
 			// latest message.
-			if (!StatusWindow.Visible || lastStatusTime.HasValue)
+			if (!Redo.Visible || lastStatusTime.HasValue)
 			{
-				StatusWindow.Visible = EmbeddedDataReader.ReadInt32(3172) != 0;
+				Redo.Visible = EmbeddedDataReader.ReadInt32(3172) != 0;
 				lastStatusTime = DateTime.Now;
 			}
 
-			StatusWindow.AddMessage(text, color);
+			Redo.AddMessage(text, color);
 		}
 
 		private void UpdateStatusLabels(object sender, EventArgs e)
 		{
-			ShowTileBoardItem.Checked = TileBoard.Visible;
-			ShowStatusItem.Checked = StatusWindow.Visible;
+			ShowTileBoardItem.Checked = SourceFile.Visible;
+			ShowStatusItem.Checked = Redo.Visible;
 
 			// Clearing the timestamp stops the panel from being hidden again on every later
 			// update.
@@ -126,15 +126,15 @@ namespace App
 				TimeSpan elapsed = DateTime.Now - lastStatusTime.Value;
 				if (elapsed.TotalSeconds > EmbeddedDataReader.ReadDouble(3176))
 				{
-					StatusWindow.Visible = EmbeddedDataReader.ReadInt32(3184) != 0;
+					Redo.Visible = EmbeddedDataReader.ReadInt32(3184) != 0;
 					lastStatusTime = null;
 				}
 			}
 
 			// Labels are cleared first so old details do not stay once the pointer leaves a cell.
-			TileBoard.PartLabel.Text = string.Empty;
-			TileBoard.ElementLabel.Text = string.Empty;
-			TileBoard.DetailsLabel.Text = string.Empty;
+			SourceFile.PartLabel.Text = string.Empty;
+			SourceFile.ElementLabel.Text = string.Empty;
+			SourceFile.DetailsLabel.Text = string.Empty;
 
 			if (attributeModeRadio.Checked)
 			{
@@ -156,7 +156,7 @@ namespace App
 			if (Grid != null && PartCursor.HasValue)
 			{
 				Part part = Grid.Parts[PartCursor.Value.X][PartCursor.Value.Y];
-				TileBoard.PartLabel.Text = BuildLayerSummary(part);
+				SourceFile.PartLabel.Text = BuildLayerSummary(part);
 			}
 
 			if (Grid != null && ElementCursor.HasValue)
@@ -167,8 +167,8 @@ namespace App
 				{
 					bool active = PageCache.FindAttributeByName(element.Attribute).IsActive;
 					string records = string.Join(Environment.NewLine, element.Records.Select(CallbackCache.Instance.FormatRecord));
-					TileBoard.ElementLabel.Text = element.Name;
-					TileBoard.DetailsLabel.Text = string.Format(EmbeddedStringReader.ReadPrefixedString(5753), active, Environment.NewLine, records);
+					SourceFile.ElementLabel.Text = element.Name;
+					SourceFile.DetailsLabel.Text = string.Format(EmbeddedStringReader.ReadPrefixedString(5753), active, Environment.NewLine, records);
 				}
 			}
 
@@ -191,7 +191,7 @@ namespace App
 					if (sinceChange.TotalSeconds >= ReloadInterval)
 					{
 						SetStatus(EmbeddedStringReader.ReadPrefixedString(5801), Color.Orange);
-						SaveMap();
+						RefreshPage();
 					}
 				}
 			}

@@ -11,7 +11,7 @@ namespace App {
 		/// edge. With recordHistory false, only the single cell is cleared and nothing is recorded;
 		/// undo and redo use this path.
 		/// </summary>
-		public void RemoveMarks(int x, int y, bool recordHistory = true) {
+		public void RemoveGroup(int x, int y, bool recordHistory = true) {
 			if (!recordHistory) {
 				Item target = PageCache.FindAttributeByName(Grid.Tiles[x][y]);
 				Grid.Tiles[x][y] = null;
@@ -56,14 +56,14 @@ namespace App {
 				if (elements.Any()) {
 					// Redo entries are discarded first, so the new entry lands at HistoryIndex and
 					// the index stays equal to the count of applied entries.
-					DiscardRedoEntries();
+					SnapToTarget();
 					History.Add(new MarkAction(ToggleState.Off, points, elements));
 					HistoryIndex++;
 				}
 			}
 		}
 
-		public void Undo() {
+		public void ShiftTilesDown() {
 			if (HistoryIndex <= 0 || !gridEnabled) {
 				return;
 			}
@@ -74,7 +74,7 @@ namespace App {
 			if (tiles != null) {
 				if (tiles.Kind == ToggleState.On) {
 					foreach (Point point in tiles.Points) {
-						EraseCells(tiles.Layer, point.X, point.Y, tiles.Overwrite, false);
+						RevealCells(tiles.Layer, point.X, point.Y, tiles.Overwrite, false);
 					}
 				} else {
 					for (int i = 0; i < tiles.Points.Count; i++) {
@@ -86,7 +86,7 @@ namespace App {
 				if (mark != null) {
 					if (mark.Kind == ToggleState.On) {
 						foreach (Point point in mark.Points) {
-							RemoveMarks(point.X, point.Y, false);
+							RemoveGroup(point.X, point.Y, false);
 						}
 					} else {
 						// Elements and Points are read in step, so Points needs at least as many
@@ -100,7 +100,7 @@ namespace App {
 			HistoryIndex--;
 		}
 
-		public void Redo() {
+		public void ShiftTilesUp() {
 			if (HistoryIndex >= History.Count || !gridEnabled) {
 				return;
 			}
@@ -114,7 +114,7 @@ namespace App {
 					}
 				} else {
 					foreach (Point point in tiles.Points) {
-						EraseCells(tiles.Layer, point.X, point.Y, tiles.Overwrite, false);
+						RevealCells(tiles.Layer, point.X, point.Y, tiles.Overwrite, false);
 					}
 				}
 			} else {
@@ -126,7 +126,7 @@ namespace App {
 						}
 					} else {
 						foreach (Point point in mark.Points) {
-							RemoveMarks(point.X, point.Y, false);
+							RemoveGroup(point.X, point.Y, false);
 						}
 					}
 				}
@@ -134,7 +134,7 @@ namespace App {
 			HistoryIndex++;
 		}
 
-		public void DiscardRedoEntries() {
+		public void SnapToTarget() {
 			if (HistoryIndex == History.Count) {
 				return;
 			}
@@ -144,11 +144,11 @@ namespace App {
 			HistoryIndex = History.Count;
 		}
 
-		public void OnSelectionChanged(EventArgs args) {
+		public void OnBoardChanged(EventArgs args) {
 			selectionChanged?.Invoke(this, args);
 		}
 
-		public void OnDataChanged(EventArgs args) {
+		public void OnGameOver(EventArgs args) {
 			dataChanged?.Invoke(this, args);
 		}
 	}

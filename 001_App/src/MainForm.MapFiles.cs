@@ -58,25 +58,25 @@ namespace App
         public void SetSelection(int x, int y, int width, int height)
         {
             SelectionRect = new Rectangle(x, y, width, height);
-            OnSelectionChanged(EventArgs.Empty);
+            OnBoardChanged(EventArgs.Empty);
         }
 
         /// <summary>Loads the map with this name into Grid, with its area and attributes, and rebuilds the mark picker.</summary>
-        public void OpenMap(string name)
+        public void OpenPage(string name)
         {
             Grid = LoadMap(name);
             Text = EmbeddedStringReader.ReadPrefixedString(2952) + Grid.Name;
             PageCache.AddArea(Grid);
             PageCache.LoadAttributeDefinitions(Grid);
-            LoadAttributeList();
+            LoadImages();
             MapEditorActionQueue.Clear();
             MapEditorActionQueuePosition = 0;
             LastChanged = null;
-            TileBoard.ShowTiles();
+            SourceFile.ShowTiles();
         }
 
         /// <summary>Saves the map under its name.</summary>
-        public void SaveMap()
+        public void RefreshPage()
         {
             if (!gridEnabled)
             {

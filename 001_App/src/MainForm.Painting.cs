@@ -7,7 +7,7 @@ namespace App
 {
     public sealed partial class MainForm : Form
     {
-        public void LoadAttributeList()
+        public void LoadImages()
         {
             SourceComboBox.Items.Clear();
 
@@ -21,7 +21,7 @@ namespace App
         private void PickMark()
         {
             // The combo box index is used directly on activeAttributes, so both must keep the order
-            // LoadAttributeList builds.
+            // LoadImages builds.
             AttributeDefinition definition = EditorState.activeAttributes[SourceComboBox.SelectedIndex];
 
             if (definition != null)
@@ -76,7 +76,7 @@ namespace App
                     }
                 }
 
-                TileBoard.ShowTiles();
+                SourceFile.ShowTiles();
                 return;
             }
 
@@ -89,7 +89,7 @@ namespace App
 
             if (!IsRangeSelect)
             {
-                if (tileset == null) tileset = SelectedPageName;
+                if (tileset == null) tileset = DefaultLabel;
                 if (!code.HasValue)
                 {
                     // The code comes from the selected source cell and the width of the tileset's
@@ -128,7 +128,7 @@ namespace App
                     {
                         if (codeList.Any())
                         {
-                            DiscardRedoEntries();
+                            SnapToTarget();
                             UndoStack.Push(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2672), list, codeList, tilesetReferenceList, layer, EmbeddedDataReader.ReadInt32(2676) != 0));
                             ChangeCount = ChangeCount + EmbeddedDataReader.ReadInt32(2680);
                         }
@@ -161,7 +161,7 @@ namespace App
                     {
                         if (codeList.Any())
                         {
-                            DiscardRedoEntries();
+                            SnapToTarget();
                             // The object undo entry takes its layer from the data reader, not from
                             // the layer argument.
                             UndoStack.Push(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2696), list, codeList, tilesetReferenceList, EmbeddedDataReader.ReadInt32(2700), EmbeddedDataReader.ReadInt32(2704) != 0));
@@ -188,18 +188,18 @@ namespace App
                         {
                             if (e < Grid.Height)
                             {
-                                // In a range, the code always comes from the SelectedPageName page,
+                                // In a range, the code always comes from the DefaultLabel page,
                                 // and the code and tileset arguments are ignored.
-                                int tileCode = TileMath.GetCode(CellColumn + offsetX, CellRow + offsetY, Images[FindPageIndex(SelectedPageName)].Width);
+                                int tileCode = TileMath.GetCode(CellColumn + offsetX, CellRow + offsetY, Images[FindPageIndex(DefaultLabel)].Width);
 
                                 if (ColumnModeRadio.Checked)
                                 {
                                     if (Grid.tileMap[i][e].codeMapping[layer] == EmbeddedDataReader.ReadInt32(2720))
                                     {
-                                        Grid.tileMap[i][e].AddTile(layer, tileCode, SelectedPageName);
+                                        Grid.tileMap[i][e].AddTile(layer, tileCode, DefaultLabel);
                                         list.Add(new Point(i, e));
                                         codeList.Add(tileCode);
-                                        tilesetReferenceList.Add(SelectedPageName);
+                                        tilesetReferenceList.Add(DefaultLabel);
                                     }
                                 }
 
@@ -207,10 +207,10 @@ namespace App
                                 {
                                     if (Grid.tileMap[i][e].opaqueTileCode == EmbeddedDataReader.ReadInt32(2724))
                                     {
-                                        Grid.tileMap[i][e].AddOpaqueTile(tileCode, SelectedPageName);
+                                        Grid.tileMap[i][e].AddOpaqueTile(tileCode, DefaultLabel);
                                         list.Add(new Point(i, e));
                                         codeList.Add(tileCode);
-                                        tilesetReferenceList.Add(SelectedPageName);
+                                        tilesetReferenceList.Add(DefaultLabel);
                                     }
                                 }
                             }
@@ -228,7 +228,7 @@ namespace App
                 {
                     if (codeList.Any())
                     {
-                        DiscardRedoEntries();
+                        SnapToTarget();
                         UndoStack.Push(new TileAction((ToggleState)EmbeddedDataReader.ReadInt32(2748), list, codeList, tilesetReferenceList, layer, objectLayer));
                         ChangeCount = ChangeCount + EmbeddedDataReader.ReadInt32(2752);
                     }
@@ -236,7 +236,7 @@ namespace App
             }
 
             // The view is redrawn even when no cell changed.
-            TileBoard.ShowTiles();
+            SourceFile.ShowTiles();
         }
     }
 }

@@ -28,24 +28,24 @@ namespace App
         private void ShowTileBoard(object sender, EventArgs e)
         {
             // A window that is already showing is brought forward, not shown again.
-            if (!TileBoard.Visible)
+            if (!SourceFile.Visible)
             {
-                TileBoard.Show(owner);
+                SourceFile.Show(owner);
                 return;
             }
 
-            TileBoard.BringToFront();
+            SourceFile.BringToFront();
         }
 
         private void ShowStatusWindow(object sender, EventArgs e)
         {
-            if (!StatusWindow.Visible)
+            if (!Redo.Visible)
             {
-                StatusWindow.Show(owner);
+                Redo.Show(owner);
                 return;
             }
 
-            StatusWindow.BringToFront();
+            Redo.BringToFront();
         }
 
         /// <summary>
@@ -170,22 +170,22 @@ namespace App
 
         private void OnUndoClick(object sender, EventArgs e)
         {
-            Undo();
+            ShiftTilesDown();
         }
 
         private void OnRedoClick(object sender, EventArgs e)
         {
-            Redo();
+            ShiftTilesUp();
         }
 
         private void OnStepBackClick(object sender, EventArgs e)
         {
-            Undo();
+            ShiftTilesDown();
         }
 
         private void OnStepForwardClick(object sender, EventArgs e)
         {
-            Redo();
+            ShiftTilesUp();
         }
 
         private void OnListUsedSheetsClick(object sender, EventArgs e)

@@ -14,7 +14,7 @@ namespace App
 
         /// <summary>
         /// Walks pageNames in order, starting at a stored index and adding a stored step per name,
-        /// until one equals SelectedPageName. The match is ordinal and case-sensitive. If no name
+        /// until one equals DefaultLabel. The match is ordinal and case-sensitive. If no name
         /// matches, a stored fallback is returned instead.
         /// </summary>
         public int FindPageIndex()
@@ -22,7 +22,7 @@ namespace App
             int index = EmbeddedDataReader.ReadInt32(3224);
             foreach (string pageName in pageNames)
             {
-                if (string.Equals(pageName, SelectedPageName))
+                if (string.Equals(pageName, DefaultLabel))
                     return index;
                 index += EmbeddedDataReader.ReadInt32(3228);
             }
@@ -50,7 +50,7 @@ namespace App
 
         #region General Method
 
-        public void ApplyMapSettings(string widthText, string heightText, string areaName, bool shuffle, string displayName, string score, string timeLimit, string seed, bool autoSave)
+        public void AddFileEntry(string widthText, string heightText, string areaName, bool shuffle, string displayName, string score, string timeLimit, string seed, bool autoSave)
         {
             AreaNameFilter filter = new AreaNameFilter();
             filter.Name = areaName;
@@ -129,9 +129,9 @@ namespace App
 
         private void HandlePageSelected(object sender, EventArgs e)
         {
-            // SelectedPageName has to be set first, because every FindPageIndex() call below matches
+            // DefaultLabel has to be set first, because every FindPageIndex() call below matches
             // against it.
-            SelectedPageName = fileComboBox.SelectedItem.ToString();
+            DefaultLabel = fileComboBox.SelectedItem.ToString();
             verticalScroll.Value = EmbeddedDataReader.ReadInt32(3248);
             horizontalScroll.Value = EmbeddedDataReader.ReadInt32(3252);
             // Images is indexed by whatever FindPageIndex returns, so that value must be a valid
@@ -290,7 +290,7 @@ namespace App
 
         private void HandleSaveMapClick(object sender, EventArgs e)
         {
-            SaveMap();
+            RefreshPage();
         }
 
         private void HandleFillGridClick(object sender, EventArgs e)

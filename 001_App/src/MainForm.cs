@@ -18,7 +18,7 @@ namespace App
 
         #region Variables
 
-        public string SelectedPageName;
+        public string DefaultLabel;
 
         /// <summary>
         /// Graphics to which the map editor is drawn.
@@ -44,8 +44,8 @@ namespace App
         public int CellWidth;
         public int CellHeight;
         public AreaRecord Grid;
-        public TileBoardForm TileBoard;
-        public TextViewerForm StatusWindow;
+        public TileBoardForm SourceFile;
+        public TextViewerForm Redo;
 
         private EventHandler dataChanged;
         private EventHandler selectionChanged;
@@ -204,7 +204,7 @@ namespace App
 
         public List<Image> Images = new List<Image>();
         public List<string> pageNames = new List<string>();
-        public List<int> pageHeights = new List<int>();
+        public List<int> pageIndices = new List<int>();
 
         #endregion
 
@@ -235,7 +235,7 @@ namespace App
             var tileSheetFiles = new DirectoryInfo(PageCache.dataDirectory).GetFiles(
                 string.Format(AppStrings.TileMapFormatPattern, PageCache.pagePattern));
 
-            // Images, pageNames, pageHeights and the combo box items are filled in the same pass,
+            // Images, pageNames, pageIndices and the combo box items are filled in the same pass,
             // so one index names the same page in all four.
             for (var i = 0; i < tileSheetFiles.Length; i++)
             {
@@ -249,16 +249,16 @@ namespace App
                 Images.Add(tileSheet);
                 // The page name is the file name without its extension.
                 pageNames.Add(Path.GetFileNameWithoutExtension(tileSheetFile.Name));
-                // Each sheet's height in pixels.
-                pageHeights.Add(tileSheet.Height);
+                // Despite the list's name, this holds each sheet's height in pixels.
+                pageIndices.Add(tileSheet.Height);
 
                 fileComboBox.Properties.Items.Add(Path.GetFileNameWithoutExtension(tileSheetFile.Name));
             }
 
-            // With no page files, SelectedPageName stays null.
+            // With no page files, DefaultLabel stays null.
             if (pageNames.Any())
             {
-                SelectedPageName = pageNames.First();
+                DefaultLabel = pageNames.First();
             }
 
             PageCache.LoadAreas();
@@ -282,8 +282,8 @@ namespace App
             Location = new Point(0, 0);
             MouseWheel += HandleMouseWheel;
 
-            TileBoard = new TileBoardForm(this);
-            StatusWindow = new TextViewerForm();
+            SourceFile = new TileBoardForm(this);
+            Redo = new TextViewerForm();
 
             this.owner = owner;
 
@@ -291,11 +291,11 @@ namespace App
             // with it.
             if (addViewer)
             {
-                TileBoard.Show(this.owner);
+                SourceFile.Show(this.owner);
             }
             if (addScenery)
             {
-                StatusWindow.Show(this.owner);
+                Redo.Show(this.owner);
             }
 
             // The undo history starts empty, and its position keeps its default of 0.
@@ -305,12 +305,12 @@ namespace App
             // of 3, the bar is set to 7.
             LevelTrack.Value = AppStrings.MapEditorDarknessMaximumLevel - AppStrings.MapEditorDarknessStartingLevel;
 
-            LoadAttributeList();
+            LoadImages();
 
             // The owner is set only after the helper windows have been shown.
             Owner = this.owner;
 
-            OnSelectionChanged(EventArgs.Empty);
+            OnBoardChanged(EventArgs.Empty);
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace App
 			base.Hide();
 			base.Close();
 			// Needs the MainForm constructor; with the parameterless one mainForm is null.
-			this.mainForm.OpenMap(listMaps.Text);
+			this.mainForm.OpenPage(listMaps.Text);
 		}
 
 		private void listMaps_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -45,7 +45,7 @@ namespace App
 			}
 			base.Hide();
 			base.Close();
-			this.mainForm.OpenMap(listMaps.Text);
+			this.mainForm.OpenPage(listMaps.Text);
 		}
 
 		private void label_Filter_Click(object sender, EventArgs e)
