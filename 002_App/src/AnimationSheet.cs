@@ -26,9 +26,9 @@ namespace App
       particleBuffer= new Particle[maxParticles];
       for (int i = EmbeddedData.ReadInt(3684); i < maxParticles; i += EmbeddedData.ReadInt(3712))
       {
-        Camera2D camera = Global.Camera;
+        Camera2D camera = MainGame.MainCamera;
         Vector2 start = camera.ScreenToWorld(Vector2.Zero);
-        Dimensions screen = Global.ScreenSize;
+        Dimensions screen = Dimensions.Screen;
         // Start and end span the visible view in world space, so spawn positions follow camera pan
         // and zoom.
         Vector2 end = camera.ScreenToWorld(new Vector2(screen.Width * EmbeddedData.ReadInt(3688), (float)screen.Height));

@@ -64,6 +64,10 @@ public sealed class EditorConfig {
 	public int SelectedTool { get; set; }
 }
 
+public static class Paths {
+	public const string DEFAULT_CONFIG_NAME = "config.json";
+}
+
 public static class ConfigStore {
 	private static EditorConfig config;
 
@@ -94,23 +98,23 @@ public static class ConfigStore {
 		// Keys missing from the JSON keep the values set by the EditorConfig constructor.
 		Config = JsonConvert.DeserializeObject<EditorConfig>(File.ReadAllText(path));
 		// Passes the IgnoreCollisions setting on before the resolution is applied.
-		StartupManager.IsEditor(Config.IgnoreCollisions);
+		StartupManager.IsEditor = Config.IgnoreCollisions;
 		// The stored integer is cast to the preset without a range check; values outside the enum
 		// reach the default branch.
 		DisplaySettings.Current = (DisplaySettings.ResolutionPreset)Config.Resolution;
 		switch (DisplaySettings.Current) {
 			case DisplaySettings.ResolutionPreset.Small:
-				StartupManager.SetupResolution(DisplaySettings.SmallSize);
+				DisplaySettings.CurrentResolutionDimensions = DisplaySettings.SmallSize;
 				break;
 			case DisplaySettings.ResolutionPreset.Medium:
-				StartupManager.SetupResolution(DisplaySettings.MediumSize);
+				DisplaySettings.CurrentResolutionDimensions = DisplaySettings.MediumSize;
 				break;
 			// Huge and any unknown value both fall back to Large, and Current is rewritten so it
 			// matches the size actually applied.
 			case DisplaySettings.ResolutionPreset.Huge:
 			default:
 				DisplaySettings.Current = DisplaySettings.ResolutionPreset.Large;
-				StartupManager.SetupResolution(DisplaySettings.LargeSize);
+				DisplaySettings.CurrentResolutionDimensions = DisplaySettings.LargeSize;
 				break;
 		}
 	}

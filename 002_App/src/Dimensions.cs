@@ -11,7 +11,7 @@ public struct Dimensions
     public int Height => Y;
 
     /// <summary>
-    /// The current resolution, which StartupManager.SetupResolution sets.
+    /// The current resolution, which ConfigStore.LoadConfig sets.
     /// </summary>
     public static Dimensions Screen => DisplaySettings.CurrentResolutionDimensions;
 }

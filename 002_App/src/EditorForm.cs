@@ -229,7 +229,7 @@ namespace App
         {
             // Focus goes back to the game before the colour changes, so the drop-down does not
             // keep keyboard input.
-            HandlerCaster.Cast(game).ReturnFocus();
+            ((MainGame)game).ReturnFocus();
             // The case numbers must follow the order of the four items added to colorSelector; an
             // index with no case leaves the colour as it was.
             switch (colorSelector.SelectedIndex)
@@ -270,7 +270,7 @@ namespace App
                 }
                 else
                 {
-                    HandlerCaster.Cast(game).ReturnFocus();
+                    ((MainGame)game).ReturnFocus();
                 }
                 // Marking the key as handled stops the TextBox from also acting on it.
                 e.Handled = EmbeddedData.ReadInt(3004) != 0;

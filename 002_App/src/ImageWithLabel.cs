@@ -20,7 +20,7 @@ namespace App
             text = labelText.Text;
             SpriteFont = labelText.Font;
             IsClickable = EmbeddedData.ReadInt(3380) != 0;
-            ShowBackground = Holder10.IsCharacterStatUpgradeMode();
+            ShowBackground = false;
             MouseEntered += new WidgetEventHandler(OnMouseEntered);
             MouseLeft += new WidgetEventHandler(OnMouseLeft);
         }
@@ -85,12 +85,12 @@ namespace App
 
         private void OnMouseEntered(object sender, EventArgs e)
         {
-            Marker22.Notify(Holder116.Increment(ref updates));
+            updates.Hovered?.Invoke();
         }
 
         private void OnMouseLeft(object sender, EventArgs e)
         {
-            Marker22.Notify(InstanceHolder0352.Decrement(ref updates));
+            updates.Unhovered?.Invoke();
         }
     }
 }

@@ -24,8 +24,8 @@ namespace App
         /// </summary>
         public SpriteRenderer(GraphicsDevice graphicsDevice, List<Character> characters, TileSet tileSet)
         {
-            width = Sentinel31.Get().Width;
-            height = Sentinel31.Get().Height;
+            width = Dimensions.Screen.Width;
+            height = Dimensions.Screen.Height;
             this.graphicsDevice = graphicsDevice;
             this.characters = characters;
             this.tileSet = tileSet;
@@ -60,9 +60,9 @@ namespace App
             // capped alpha before returning, so callers always get a freshly filled target.
             if (lights == null)
             {
-                // Every exit path, early ones included, switches the device back to the shared
-                // render target so later draws do not land in this offscreen layer.
-                graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+                // Every exit path, early ones included, switches the device back to the back
+                // buffer so later draws do not land in this offscreen layer.
+                graphicsDevice.SetRenderTarget(null);
                 /* Exit before we start the draw */
                 return shadowTarget;
             }
@@ -72,7 +72,7 @@ namespace App
                 AlphaSourceBlend = (Blend)EmbeddedData.ReadInt(492),
                 AlphaDestinationBlend = (Blend)EmbeddedData.ReadInt(496)
             };
-            spriteBatch.Begin((SpriteSortMode)EmbeddedData.ReadInt(500), blendState, null, null, null, null, InstanceHolder086.Get().Transform);
+            spriteBatch.Begin((SpriteSortMode)EmbeddedData.ReadInt(500), blendState, null, null, null, null, MainGame.MainCamera.Transform);
             foreach (LightSource light in lights)
             {
                 float scaledWidth = texture.Width * GetScale(texture, light.Size);
@@ -84,12 +84,12 @@ namespace App
                 {
                     // Disabled lights are skipped at draw time, but their position is still
                     // computed on every pass.
-                    spriteBatch.Draw(texture, position, null, SelfHolder134.Get() * light.Intensity, EmbeddedData.ReadFloat(520), Vector2.Zero, GetScale(texture, light.Size), (SpriteEffects)EmbeddedData.ReadInt(524), EmbeddedData.ReadFloat(528));
+                    spriteBatch.Draw(texture, position, null, Color.Black * light.Intensity, EmbeddedData.ReadFloat(520), Vector2.Zero, GetScale(texture, light.Size), (SpriteEffects)EmbeddedData.ReadInt(524), EmbeddedData.ReadFloat(528));
                 }
             }
             spriteBatch.End();
             blendState.Dispose();
-            graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+            graphicsDevice.SetRenderTarget(null);
             return shadowTarget;
         }
 
@@ -105,7 +105,7 @@ namespace App
             graphicsDevice.Clear(new Color(EmbeddedData.ReadInt(540), EmbeddedData.ReadInt(544), EmbeddedData.ReadInt(548), EmbeddedData.ReadInt(552)));
             if (lights == null)
             {
-                graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+                graphicsDevice.SetRenderTarget(null);
                 /* Exit before we start the draw */
                 return glowTarget;
             }
@@ -117,7 +117,7 @@ namespace App
                 ColorBlendFunction = (BlendFunction)EmbeddedData.ReadInt(568),
                 ColorSourceBlend = (Blend)EmbeddedData.ReadInt(572)
             };
-            spriteBatch.Begin((SpriteSortMode)EmbeddedData.ReadInt(576), blendState, null, null, null, null, InstanceHolder086.Get().Transform);
+            spriteBatch.Begin((SpriteSortMode)EmbeddedData.ReadInt(576), blendState, null, null, null, null, MainGame.MainCamera.Transform);
             foreach (LightSource light in lights)
             {
                 float scaledWidth = texture.Width * GetScale(texture, light.Size);
@@ -132,7 +132,7 @@ namespace App
             }
             spriteBatch.End();
             blendState.Dispose();
-            graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+            graphicsDevice.SetRenderTarget(null);
             return glowTarget;
         }
 
@@ -146,16 +146,16 @@ namespace App
         public RenderTarget2D RenderLayer(SpriteBatch spriteBatch)
         {
             graphicsDevice.SetRenderTarget(layerTarget);
-            graphicsDevice.Clear(SelfHolder134.Get());
+            graphicsDevice.Clear(Color.Black);
             if (tileSet == null)
             {
-                graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+                graphicsDevice.SetRenderTarget(null);
                 /* Exit before we start the draw */
                 return layerTarget;
             }
             // Point clamp sampling keeps tile and character pixels sharp when the camera transform
             // scales them.
-            spriteBatch.Begin((SpriteSortMode)EmbeddedData.ReadInt(620), null, SamplerState.PointClamp, null, null, null, InstanceHolder086.Get().Transform);
+            spriteBatch.Begin((SpriteSortMode)EmbeddedData.ReadInt(620), null, SamplerState.PointClamp, null, null, null, MainGame.MainCamera.Transform);
             tileSet.Draw(spriteBatch);
             // Characters are drawn in order of their on-screen Y, so ones lower on screen are
             // drawn later and overlap those above them. OrderBy is a stable sort, so characters
@@ -168,7 +168,7 @@ namespace App
             // top of them. Moving it before the character loop would hide that overlap.
             tileSet.Draw(spriteBatch, EmbeddedData.ReadInt(624) != 0);
             spriteBatch.End();
-            graphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+            graphicsDevice.SetRenderTarget(null);
             return layerTarget;
         }
 

@@ -340,7 +340,7 @@ namespace App
                 Texture,
                 new Rectangle((int)Position.X, (int)Position.Y, Width, Height),
                 null,
-                ScrollBarOffset.GetSourceRectangle(),
+                Color.White,
                 0.0f,
                 Vector2.Zero,
                 SpriteEffects.None,
@@ -357,7 +357,7 @@ namespace App
                         font,
                         lines[i].Text,
                         new Vector2(Position.X, Position.Y + (j * lineHeight)),
-                        ScrollBarOffset.GetSourceRectangle()
+                        Color.White
                     );
                     ++j;
                 }
@@ -370,7 +370,7 @@ namespace App
                         font,
                         lines[i].Text,
                         new Vector2(Position.X, Position.Y + (j * lineHeight)),
-                        ScrollBarOffset.GetSourceRectangle()
+                        Color.White
                     );
                     ++j;
                 }

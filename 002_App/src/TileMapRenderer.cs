@@ -108,9 +108,9 @@ namespace App
 
 				mapBatch.End();
 				mapBatch.Dispose();
-				// The device is switched to Holder75.RenderTarget after drawing, so rendering
+				// The device is switched back to the back buffer after drawing, so rendering
 				// continues there and not into this layer.
-				GraphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+				GraphicsDevice.SetRenderTarget(null);
 			}
 
 			return _groundRenderTarget;
@@ -154,7 +154,7 @@ namespace App
 
 				mapBatch.End();
 				mapBatch.Dispose();
-				GraphicsDevice.SetRenderTarget(Holder75.RenderTarget);
+				GraphicsDevice.SetRenderTarget(null);
 			}
 
 			return _fringeRenderTarget;

@@ -92,7 +92,7 @@ namespace App
                 }
             }
             string format = StringResources.ReadString(71);
-            object[] args = ObjectArrayFactory.CreateArray(EmbeddedData.ReadInt(32));
+            object[] args = new object[EmbeddedData.ReadInt(32)];
             args[EmbeddedData.ReadInt(36)] = this.MonthName;
             args[EmbeddedData.ReadInt(40)] = this.Day;
             args[EmbeddedData.ReadInt(44)] = value;
