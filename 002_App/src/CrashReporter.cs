@@ -22,27 +22,27 @@ public static class CrashReporter {
 		string message = exception.Message;
 		string stackTrace = exception.StackTrace;
 
-		string[] stringBuilder = new string[16];
-		stringBuilder[0] = "Error type: ";
-		stringBuilder[1] = type;
-		stringBuilder[2] = ".";
-		stringBuilder[3] = Environment.NewLine;
-		stringBuilder[4] = Environment.NewLine;
-		stringBuilder[5] = "Error message: ";
-		stringBuilder[6] = message;
-		stringBuilder[7] = Environment.NewLine;
-		stringBuilder[8] = Environment.NewLine;
-		stringBuilder[9] = "Affected class/file: ";
-		stringBuilder[10] = Environment.NewLine;
-		stringBuilder[11] = stackTrace;
-		stringBuilder[12] = ".";
-		stringBuilder[13] = Environment.NewLine;
-		stringBuilder[14] = Environment.NewLine;
-		stringBuilder[15] = string.Format("Date: {0}", DateTime.Now);
+		string[] pieces = new string[16];
+		pieces[0] = "Error type: ";
+		pieces[1] = type;
+		pieces[2] = ".";
+		pieces[3] = Environment.NewLine;
+		pieces[4] = Environment.NewLine;
+		pieces[5] = "Error message: ";
+		pieces[6] = message;
+		pieces[7] = Environment.NewLine;
+		pieces[8] = Environment.NewLine;
+		pieces[9] = "Affected class/file: ";
+		pieces[10] = Environment.NewLine;
+		pieces[11] = stackTrace;
+		pieces[12] = ".";
+		pieces[13] = Environment.NewLine;
+		pieces[14] = Environment.NewLine;
+		pieces[15] = string.Format("Date: {0}", DateTime.Now);
 
 		// Each piece is written in array order; a null message or stack trace is concatenated as
 		// empty text.
-		File.WriteAllText(logFile, string.Concat(stringBuilder));
+		File.WriteAllText(logFile, string.Concat(pieces));
 	}
 }
 }

@@ -24,8 +24,8 @@ namespace App
         private global::System.Windows.Forms.Timer fadeTimer;
         [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
         public static extern int SendMessage(global::System.IntPtr windowHandle, int message, global::System.IntPtr wParam, global::System.IntPtr lParam);
-        public int CaretCountdown = EmbeddedData.ReadInt(3276);
-        public int CaretPhase = EmbeddedData.ReadInt(3280);
+        public int FadeCountdown = EmbeddedData.ReadInt(3276);
+        public int FadePhase = EmbeddedData.ReadInt(3280);
         public EditorForm(Microsoft.Xna.Framework.Game game)
         {
             InitializeComponent();
@@ -313,17 +313,17 @@ namespace App
             }
             // The countdown delays the fade; opacity starts dropping only after it reaches its
             // limit, and the phase then falls one step per tick down to its floor.
-            if (CaretCountdown > EmbeddedData.ReadInt(3040))
+            if (FadeCountdown > EmbeddedData.ReadInt(3040))
             {
-                CaretCountdown -= EmbeddedData.ReadInt(3044);
+                FadeCountdown -= EmbeddedData.ReadInt(3044);
             }
-            if (CaretCountdown <= EmbeddedData.ReadInt(3048) && CaretPhase > EmbeddedData.ReadInt(3052))
+            if (FadeCountdown <= EmbeddedData.ReadInt(3048) && FadePhase > EmbeddedData.ReadInt(3052))
             {
-                CaretPhase -= EmbeddedData.ReadInt(3056);
+                FadePhase -= EmbeddedData.ReadInt(3056);
             }
             // Opacity is the phase scaled into a fraction; for example, phase 50 with a multiplier
             // of 1 and a divisor of 100 gives 0.5.
-            this.Opacity = CaretPhase * EmbeddedData.ReadFloat(3060) / EmbeddedData.ReadFloat(3064);
+            this.Opacity = FadePhase * EmbeddedData.ReadFloat(3060) / EmbeddedData.ReadFloat(3064);
         }
         /// <summary>
         /// Resetting sets both counters and the opacity together, so the delay restarts from full
@@ -331,8 +331,8 @@ namespace App
         /// </summary>
         private void ResetFade()
         {
-            CaretPhase = EmbeddedData.ReadInt(3068);
-            CaretCountdown = EmbeddedData.ReadInt(3072);
+            FadePhase = EmbeddedData.ReadInt(3068);
+            FadeCountdown = EmbeddedData.ReadInt(3072);
             this.Opacity = EmbeddedData.ReadDouble(3076);
         }
         /// <summary>

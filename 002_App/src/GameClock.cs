@@ -224,7 +224,7 @@ namespace App
         /// Get the current phase of the day from this clock. This can be used to calculate a rotation matrix to create realistic lighting.
         /// </summary>
         /// <returns>The current phase of the day from this clock.</returns>
-        public int GetSeasonalValue()
+        public int GetDayPhase()
         {
             // Outside the transition window the phase is held at the full ShiftMultiplier.
             if (Time.Hour >= EmbeddedData.ReadInt(728) || Time.Hour < EmbeddedData.ReadInt(732))

@@ -85,12 +85,12 @@ namespace App
 
         private void OnMouseEntered(object sender, EventArgs e)
         {
-            updates.Hovered?.Invoke();
+            handlers.Hovered?.Invoke();
         }
 
         private void OnMouseLeft(object sender, EventArgs e)
         {
-            updates.Unhovered?.Invoke();
+            handlers.Unhovered?.Invoke();
         }
     }
 }

@@ -323,8 +323,8 @@ namespace App
 
     internal sealed class TextLabel : UiElement
     {
-        public TextLabel(WindowManager Parent, int X, int Y, Vector2 Rect, string Text = "", Texture2D Background = null, float Alpha = 1.0f, string Name = "")
-            : base(Parent, X, Y, Rect, Background, Alpha, Name)
+        public TextLabel(WindowManager Parent, int Width, int Height, Vector2 Position, string Text = "", Texture2D Background = null, float Scale = 1.0f, string Tag = "")
+            : base(Parent, Width, Height, Position, Background, Scale, Tag)
         {
             // The caption comes from string resource 2385 in black, whatever is passed as Text.
             AddChild(new ImageWithLabel(this, 0, 0, Vector2.Zero, new StyledText(StringResources.ReadString(2385), Parent.Font) { Color = Color.Black }, null, ""));

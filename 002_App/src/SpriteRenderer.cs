@@ -175,7 +175,7 @@ namespace App
         /// <summary>
         /// A null list makes both overlay passes return a cleared layer without drawing.
         /// </summary>
-        public void SetDecals(List<LightSource> lights)
+        public void SetLights(List<LightSource> lights)
         {
             this.lights = lights;
         }

@@ -30,23 +30,23 @@ namespace App
 
         public TextArea(
             UiElement editorWindow,
-            int x,
-            int y,
+            int width,
+            int height,
             Texture2D texture,
-            Vector2 scrollBarOffset,
+            Vector2 position,
             SpriteFont font,
             bool multiLine,
             bool readOnly,
             bool hScrollBar,
             bool vScrollBar,
-            string toolTipText = ""
+            string tag = ""
         ) : base(
             editorWindow,
-            x,
-            y,
-            scrollBarOffset,
+            width,
+            height,
+            position,
             texture,
-            toolTipText
+            tag
         )
         {
             this.font = font;
@@ -81,19 +81,19 @@ namespace App
         /// </summary>
         public TextArea(
             UiElement editorWindow,
-            int x,
-            int y,
+            int width,
+            int height,
             Texture2D texture,
-            Vector2 scrollBarOffset,
+            Vector2 position,
             SpriteFont font,
-            string toolTipText = ""
+            string tag = ""
         ) : base(
             editorWindow,
-            x,
-            y,
-            scrollBarOffset,
+            width,
+            height,
+            position,
             texture,
-            toolTipText
+            tag
         )
         {
             this.font = font;
@@ -124,7 +124,7 @@ namespace App
         /// Counts the lines whose text is not empty, so in multi-line mode this is how many slots
         /// from the start hold content.
         /// </summary>
-        public int BlankLineCount
+        public int NonEmptyLineCount
         {
             get
             {
@@ -149,7 +149,7 @@ namespace App
                 if (!multiLine)
                     return 1;
                 else
-                    return BlankLineCount;
+                    return NonEmptyLineCount;
             }
         }
 
@@ -349,9 +349,9 @@ namespace App
 
             // When more lines hold text than fit in view, only the last lineCount of them are
             // drawn, which keeps the newest lines visible.
-            if (BlankLineCount > lineCount)
+            if (NonEmptyLineCount > lineCount)
             {
-                for (int i = BlankLineCount - lineCount; i < BlankLineCount; ++i)
+                for (int i = NonEmptyLineCount - lineCount; i < NonEmptyLineCount; ++i)
                 {
                     spriteBatch.DrawString(
                         font,
@@ -364,7 +364,7 @@ namespace App
             }
             else
             {
-                for (int i = 0; i < BlankLineCount; ++i)
+                for (int i = 0; i < NonEmptyLineCount; ++i)
                 {
                     spriteBatch.DrawString(
                         font,

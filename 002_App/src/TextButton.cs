@@ -91,17 +91,17 @@ namespace App
         private void Hover(object sender, EventArgs e)
         {
             // Throws if no Hovered handler has been assigned.
-            updates.Hovered.Invoke();
+            handlers.Hovered.Invoke();
         }
 
         private void OnClicked(object sender, EventArgs e)
         {
-            updates.Clicked.Invoke();
+            handlers.Clicked.Invoke();
         }
 
         private void NotHover(object sender, EventArgs e)
         {
-            updates.Unhovered.Invoke();
+            handlers.Unhovered.Invoke();
         }
 
     }

@@ -15,8 +15,7 @@ public static class TextUtils {
 	/// <param name="string"> String to measure. </param>
 	/// <param name="spriteFont"> SpriteFont of this given string. </param>
 	/// <returns> A 2D vector of the size of the given string using the given SpriteFont. </returns>
-	public static Vector2 GetCenteredPosition(string @string, SpriteFont spriteFont) {
-		// Despite the name, this returns the measured size of the text, not a position.
+	public static Vector2 MeasureString(string @string, SpriteFont spriteFont) {
 		return spriteFont.MeasureString(@string);
 	}
 
@@ -27,7 +26,7 @@ public static class TextUtils {
 	/// <param name="spriteFont"> SpriteFont of this given string. </param>
 	/// <param name="scale"> Scale of the string. </param>
 	/// <returns> A 2D vector of the scaled size of the given string using the given SpriteFont. </returns>
-	public static Vector2 GetCenteredPosition(string @string, SpriteFont spriteFont, float scale) {
+	public static Vector2 MeasureString(string @string, SpriteFont spriteFont, float scale) {
 		// Scales the measured size evenly on both axes, so a scale of 2 turns a 40 by 10 size into
 		// 80 by 20.
 		return spriteFont.MeasureString(@string) * scale;
@@ -38,17 +37,15 @@ public static class TextUtils {
 	/// </summary>
 	/// <param name="string"> String to count the words of. </param>
 	/// <returns> The number of words. </returns>
-	public static int CountLongWords(string @string) {
-		string valueLength = @string;
+	public static int CountWords(string @string) {
 		char[] spaces = { ' ' };
 		// Only the space character separates words; tabs and newlines stay inside a word.
-		string[] words = valueLength.Split(spaces);
+		string[] words = @string.Split(spaces);
 		// Consecutive spaces create empty entries, and those are not counted, so "a  b" counts 2.
-		int numWords = words.Count(IsLongWord);
-		return numWords;
+		return words.Count(IsWord);
 	}
 
-	private static bool IsLongWord(string word) {
+	private static bool IsWord(string word) {
 		// Any non-empty piece counts, so a one-letter word counts too.
 		return word.Length > 0;
 	}

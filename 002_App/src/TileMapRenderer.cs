@@ -49,14 +49,11 @@ namespace App
 		public Texture2D GroundTexture => _groundTexture;
 		public Texture2D FringeTexture => _fringeTexture;
 
-		/// <summary>
-		/// These summaries return the map's texture names and its name, not sizes or counts.
-		/// </summary>
-		public string MapWidthSummary => _mapData.GroundTextureName;
-		public string MapHeightSummary => _mapData.FringeTextureName;
-		public string MapLayerSummary => _mapData.GroundColorTextureName;
-		public string MapTilesetSummary => _mapData.FringeColorTextureName;
-		public string MapPropertySummary => _mapData.Name;
+		public string GroundTextureName => _mapData.GroundTextureName;
+		public string FringeTextureName => _mapData.FringeTextureName;
+		public string GroundColorTextureName => _mapData.GroundColorTextureName;
+		public string FringeColorTextureName => _mapData.FringeColorTextureName;
+		public string MapName => _mapData.Name;
 
 		public RenderTarget2D RenderGround()
 		{

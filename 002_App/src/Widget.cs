@@ -30,7 +30,7 @@ namespace App {
         protected Vector2 ModifiedPosition { get; set; }
         protected Texture2D Texture { get; set; }
 
-        public ButtonHandlers updates;
+        public ButtonHandlers handlers;
 
         #endregion
 
@@ -83,9 +83,9 @@ namespace App {
             Parent.children.Add(this);
 
             // The handlers get empty bodies so callers can invoke them without a null check.
-            updates.Idle = () => { };
-            updates.Pressed = () => { };
-            updates.Released = () => { };
+            handlers.Idle = () => { };
+            handlers.Pressed = () => { };
+            handlers.Released = () => { };
 
             if (texture != null) {
                 Texture = texture;

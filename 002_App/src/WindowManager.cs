@@ -16,13 +16,13 @@ namespace App
         internal GraphicsDevice GraphicsDevice { get; set; }
         public List<UiElement> Windows { get; set; }
         internal SpriteFont Font { get; set; }
-        protected InputState owner;
+        protected InputState input;
 
         protected ContentManager content;
         public WindowManager(GraphicsDevice _graphicsDevice, InputState input, SpriteFont font, ContentManager content)
         {
             GraphicsDevice = _graphicsDevice;
-            owner = input;
+            this.input = input;
             Font = font;
             this.content = content;
             Windows = new List<UiElement>();
@@ -38,8 +38,8 @@ namespace App
                 {
                     // Click is tested before hover for each widget, so a click handler sees the
                     // hover state from the previous frame.
-                    widget.TryClick(owner);
-                    widget.UpdateHover(owner);
+                    widget.TryClick(input);
+                    widget.UpdateHover(input);
                 }
             }
             

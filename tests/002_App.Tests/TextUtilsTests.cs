@@ -9,9 +9,9 @@ namespace App.Tests
 		[InlineData(" one two ", 2)]
 		[InlineData("tab\tand\nnewline", 1)]
 		[InlineData("", 0)]
-		public void CountLongWordsCountsTheNonEmptyPiecesBetweenSpaces(string text, int words)
+		public void CountWordsCountsTheNonEmptyPiecesBetweenSpaces(string text, int words)
 		{
-			Assert.Equal(words, TextUtils.CountLongWords(text));
+			Assert.Equal(words, TextUtils.CountWords(text));
 		}
 	}
 }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace App
 {
-  internal sealed class AnimationSheet : ParticleManager
+  internal sealed class ParticleEmitter : ParticleManager
   {
     public enum LoadMode
     {
