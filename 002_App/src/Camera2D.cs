@@ -184,8 +184,6 @@ public sealed class Camera2D
                 dimensions.X / EmbeddedData.ReadDouble(4396) / Zoom - Position.X - EmbeddedData.ReadFloat(4404) / Zoom) -
                 EmbeddedData.ReadFloat(4408) / Zoom;
 
-        dimensions = DisplaySettings.CurrentResolutionDimensions;
-
         offset.Y =
             -(float)Math.Floor(
                 dimensions.Y / EmbeddedData.ReadDouble(4412) / Zoom - Position.Y - EmbeddedData.ReadFloat(4420) / Zoom) -

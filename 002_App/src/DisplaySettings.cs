@@ -28,7 +28,6 @@ public static class DisplaySettings
         Dimensions dimensions = default;
         var bounds = Screen.PrimaryScreen.Bounds;
         dimensions.X = bounds.Width;
-        bounds = Screen.PrimaryScreen.Bounds;
         dimensions.Y = bounds.Height;
         WindowedSize = dimensions;
 
@@ -87,7 +86,6 @@ public static class DisplaySettings
             Dimensions dimensions = CurrentResolutionDimensions;
             float x = dimensions.X / EmbeddedData.ReadFloat(4428);
 
-            dimensions = CurrentResolutionDimensions;
             return new(x, dimensions.Y / EmbeddedData.ReadFloat(4432));
         }
     }

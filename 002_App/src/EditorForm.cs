@@ -98,7 +98,7 @@ namespace App
             {
                 // Process.Start on a string opens it with the shell's default handler, so only
                 // links that pass IsOpenableLink reach this call.
-                global::System.Diagnostics.Process process = global::System.Diagnostics.Process.Start(link);
+                global::System.Diagnostics.Process.Start(link);
             }
         }
         private static bool IsOpenableLink(string link)
@@ -213,7 +213,7 @@ namespace App
         public void RefreshView()
         {
             ResetFade();
-            bool focused = inputBox.Focus();
+            inputBox.Focus();
         }
         private void ScrollToBottom()
         {
@@ -223,7 +223,7 @@ namespace App
             {
                 return;
             }
-            int result = SendMessage(outputBox.Handle, EmbeddedData.ReadInt(2988), new global::System.IntPtr(EmbeddedData.ReadInt(2992)), global::System.IntPtr.Zero);
+            SendMessage(outputBox.Handle, EmbeddedData.ReadInt(2988), new global::System.IntPtr(EmbeddedData.ReadInt(2992)), global::System.IntPtr.Zero);
         }
         private void OnColorSelected(object sender, global::System.EventArgs e)
         {

@@ -140,20 +140,12 @@ namespace App
 
 			//Camera positioning
 			InitializeCamera();
-			Camera2D mainCam = MainCamera;
 			int tool;
-			Dimensions screen = Dimensions.Screen;
-			mainCam.ViewportWidth = screen.Width - EmbeddedData.ReadInt(1132);
-			Camera2D mainCam1 = MainCamera;
-			screen = Dimensions.Screen;
-			mainCam1.ViewportHeight = screen.Height - EmbeddedData.ReadInt(1136);
+			MainCamera.ViewportWidth = Dimensions.Screen.Width - EmbeddedData.ReadInt(1132);
+			MainCamera.ViewportHeight = Dimensions.Screen.Height - EmbeddedData.ReadInt(1136);
 			_middle = EmbeddedData.ReadInt(1140) != 0;
-			GraphicsDeviceManager graphics = _graphics;
-			screen = Dimensions.Screen;
-			graphics.PreferredBackBufferWidth = screen.Width;
-			GraphicsDeviceManager graphics1 = _graphics;
-			screen = Dimensions.Screen;
-			graphics1.PreferredBackBufferHeight = screen.Height;
+			_graphics.PreferredBackBufferWidth = Dimensions.Screen.Width;
+			_graphics.PreferredBackBufferHeight = Dimensions.Screen.Height;
 			_graphics.SynchronizeWithVerticalRetrace = GameClock.VerticalSync;
 			_graphics.ApplyChanges();
 			CreateSpriteRenderer();
@@ -263,11 +255,7 @@ namespace App
 			}
 
 			//Empty map background
-			GraphicsDevice device = GraphicsDevice;
-			screen = Dimensions.Screen;
-			int width = screen.Width;
-			screen = Dimensions.Screen;
-			_mapRenderTarget = new RenderTarget2D(device, width, screen.Height);
+			_mapRenderTarget = new RenderTarget2D(GraphicsDevice, Dimensions.Screen.Width, Dimensions.Screen.Height);
 			GraphicsDevice.SetRenderTarget(_mapRenderTarget);
 			GraphicsDevice.Clear(Color.Black);
 			GraphicsDevice.SetRenderTarget(null);
@@ -633,7 +621,7 @@ namespace App
 		private Color GetEntityColor(EntityDefinition definition)
 		{
 			var color = definition.Color;
-			return new Color((int)color.R, (int)color.G, (int)color.B);
+			return new Color(color.R, color.G, color.B);
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace App
             // Only one entry is added per call, so a single dequeue restores the limit.
             if (Log.Count > MaxEntries)
             {
-                string Bye = Log.Dequeue();
+                Log.Dequeue();
             }
         }
 
@@ -43,7 +43,7 @@ namespace App
 
             if (Log.Count > MaxEntries)
             {
-                string Bye = Log.Dequeue();
+                Log.Dequeue();
             }
         }
 
@@ -53,7 +53,7 @@ namespace App
 
             if (Log.Count > MaxEntries)
             {
-                string Bye = Log.Dequeue();
+                Log.Dequeue();
             }
         }
 
@@ -65,7 +65,7 @@ namespace App
 
             if (Log.Count > MaxEntries)
             {
-                string Bye = Log.Dequeue();
+                Log.Dequeue();
             }
         }
 

@@ -16,7 +16,7 @@ public static class Program {
 			// The log is written before the dialog, so a record exists even if the dialog is never
 			// dismissed.
 			CrashReporter.WriteCrashLog(exception);
-			DialogResult dialogResult = MessageBox.Show(string.Concat(exception.Message, Environment.NewLine, Environment.NewLine, "Void_Source stopped functioning."), string.Concat("Application error: ", exception.GetType().ToString()), MessageBoxButtons.OK);
+			MessageBox.Show(string.Concat(exception.Message, Environment.NewLine, Environment.NewLine, "Void_Source stopped functioning."), string.Concat("Application error: ", exception.GetType().ToString()), MessageBoxButtons.OK);
 		} finally {
 			if (mapEditor != null) mapEditor.Dispose();
 		}

@@ -239,7 +239,7 @@ namespace App
             if (newLine.MeasureWidth() > Width)
             {
                 StyledText[] temp = SplitLine(newLine);
-                int length = (int)temp.LongCount();
+                int length = temp.Length;
 
                 // When the wrapped lines would not fit, earlier slots shift down by the wrapped
                 // line count and the new lines fill the tail, so the oldest lines are dropped

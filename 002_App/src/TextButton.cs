@@ -65,14 +65,9 @@ namespace App
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            var spriteBatch1 = spriteBatch;
-            var texture = Texture;
-            var position = Position;
-            var x = (int)position.X;
-            var position1 = Position;
             // The fill colour is multiplied by the parent's opacity, so a window at opacity 0.5
             // draws its buttons at half alpha.
-            spriteBatch1.Draw(texture, new Rectangle(x, (int)position1.Y, Width, Height), Color * Parent.Opacity);
+            spriteBatch.Draw(Texture, new Rectangle((int)Position.X, (int)Position.Y, Width, Height), Color * Parent.Opacity);
 
             if (ButtonUiText.Text != string.Empty)
             {

@@ -55,11 +55,9 @@ namespace App
             int twelveHour = ((this.Hour > EmbeddedData.ReadInt(0)) ? (this.Hour - EmbeddedData.ReadInt(8)) : ((this.Hour == 0) ? EmbeddedData.ReadInt(4) : this.Hour));
             string meridiem = ((this.Hour > EmbeddedData.ReadInt(12)) ? StringResources.ReadString(10) : StringResources.ReadString(1));
             string format = StringResources.ReadString(19);
-            object hourValue = twelveHour;
-            int minuteValue = this.Minute;
             // Minute is left-padded to a fixed width so single digits keep the same width as
             // double digits.
-            return string.Format(format, hourValue, minuteValue.ToString().PadLeft(EmbeddedData.ReadInt(16), (char)EmbeddedData.ReadInt(20)), meridiem);
+            return string.Format(format, twelveHour, this.Minute.ToString().PadLeft(EmbeddedData.ReadInt(16), (char)EmbeddedData.ReadInt(20)), meridiem);
         }
         public string FormatDescription()
         {
@@ -68,23 +66,20 @@ namespace App
             string value = StringResources.ReadString(42);
             if (this.Day < EmbeddedData.ReadInt(24) || this.Day > EmbeddedData.ReadInt(28))
             {
-                int v0 = this.Day;
                 // Only the last digit is tested, and the first matching ending wins.
-                if (v0.ToString().EndsWith(StringResources.ReadString(47)))
+                if (this.Day.ToString().EndsWith(StringResources.ReadString(47)))
                 {
                     value = StringResources.ReadString(50);
                 }
                 else
                 {
-                    v0 = this.Day;
-                    if (v0.ToString().EndsWith(StringResources.ReadString(55)))
+                    if (this.Day.ToString().EndsWith(StringResources.ReadString(55)))
                     {
                         value = StringResources.ReadString(58);
                     }
                     else
                     {
-                        v0 = this.Day;
-                        if (v0.ToString().EndsWith(StringResources.ReadString(63)))
+                        if (this.Day.ToString().EndsWith(StringResources.ReadString(63)))
                         {
                             value = StringResources.ReadString(66);
                         }

@@ -54,9 +54,8 @@ namespace App
       {
         // Create blank texture
         Texture = new Texture2D(Parent.GraphicsDevice, EmbeddedData.ReadInt(3664), EmbeddedData.ReadInt(3668));
-        Color[] r = new Color[EmbeddedData.ReadInt(3672)];
-        r[EmbeddedData.ReadInt(3676)] = Color.White;
-        Color[] pixels = r;
+        Color[] pixels = new Color[EmbeddedData.ReadInt(3672)];
+        pixels[EmbeddedData.ReadInt(3676)] = Color.White;
         // SetData expects the array length to equal the texture's width times height, otherwise it
         // throws.
         Texture.SetData<Color>(pixels);
