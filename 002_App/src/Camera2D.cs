@@ -21,7 +21,7 @@ public sealed class Camera2D
     private int _viewportWidth;
     private int _viewportHeight;
 
-    public Camera2D(float initialZoom = 1f) =>
+    public Camera2D(float initialZoom = DefaultZoom) =>
         Zoom = initialZoom;
 
     public float Zoom

@@ -75,7 +75,7 @@ public static class ConfigStore {
 	/// On-demand saves the current state of the config file to disk.
 	/// </summary>
 	/// <param name="path"> Filepath our config saves to. </param>
-	public static void SaveConfig(string path = "config.json") {
+	public static void SaveConfig(string path = Paths.DEFAULT_CONFIG_NAME) {
 		// Serializes the whole current Config as indented JSON, replacing any existing file at
 		// path.
 		File.WriteAllText(path, JsonConvert.SerializeObject(Config, Formatting.Indented));
@@ -85,7 +85,7 @@ public static class ConfigStore {
 	/// Builds a config checking if our config file exists or not.
 	/// </summary>
 	/// <param name="path"> Filepath our config resides in. </param>
-	public static void LoadConfig(string path = "config.json") {
+	public static void LoadConfig(string path = Paths.DEFAULT_CONFIG_NAME) {
 		// When the requested file is missing, the default config name is tried instead.
 		if (!File.Exists(path))
 			path = Paths.DEFAULT_CONFIG_NAME;
