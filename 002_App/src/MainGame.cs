@@ -561,8 +561,7 @@ namespace App
 			Form window = (Form)sender;
 			if (window.WindowState != FormWindowState.Minimized)
 			{
-				EditorConfig config = ConfigStore.Config;
-				config.LayersWindowLocation = new Vector2(window.Location.X, window.Location.Y);
+				ConfigStore.Config.LayersWindowLocation = new Vector2(window.Location.X, window.Location.Y);
 			}
 		}
 
@@ -572,10 +571,9 @@ namespace App
 		/// </summary>
 		private static void OnPropertiesWindowSizeChanged(object sender, EventArgs e)
 		{
-			EditorConfig config = ConfigStore.Config;
 			Form window = (Form)sender;
 			if (window.WindowState != FormWindowState.Minimized)
-				config.PropertiesWindowSize = new Vector2(window.Size.Width, window.Size.Height);
+				ConfigStore.Config.PropertiesWindowSize = new Vector2(window.Size.Width, window.Size.Height);
 		}
 
 		private static void OnPropertiesWindowLocationChanged(object sender, EventArgs e)
@@ -583,8 +581,7 @@ namespace App
 			Form window = (Form)sender;
 			if (window.WindowState != FormWindowState.Minimized)
 			{
-				EditorConfig config = ConfigStore.Config;
-				config.PropertiesWindowLocation = new Vector2(window.Location.X, window.Location.Y);
+				ConfigStore.Config.PropertiesWindowLocation = new Vector2(window.Location.X, window.Location.Y);
 			}
 		}
 
@@ -593,8 +590,7 @@ namespace App
 			Form window = (Form)sender;
 			if (window.WindowState != FormWindowState.Minimized)
 			{
-				EditorConfig config = ConfigStore.Config;
-				config.BrushWindowLocation = new Vector2(window.Location.X, window.Location.Y);
+				ConfigStore.Config.BrushWindowLocation = new Vector2(window.Location.X, window.Location.Y);
 			}
 		}
 
@@ -603,8 +599,7 @@ namespace App
 			Form window = (Form)sender;
 			if (window.WindowState != FormWindowState.Minimized)
 			{
-				EditorConfig config = ConfigStore.Config;
-				config.TilesWindowLocation = new Vector2(window.Location.X, window.Location.Y);
+				ConfigStore.Config.TilesWindowLocation = new Vector2(window.Location.X, window.Location.Y);
 			}
 		}
 
@@ -613,8 +608,7 @@ namespace App
 			Form window = (Form)sender;
 			if (window.WindowState != FormWindowState.Minimized)
 			{
-				EditorConfig config = ConfigStore.Config;
-				config.EditorLocation = new Vector2(window.Location.X, window.Location.Y);
+				ConfigStore.Config.EditorLocation = new Vector2(window.Location.X, window.Location.Y);
 			}
 		}
 
