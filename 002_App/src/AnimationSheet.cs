@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace App
 {
-  internal sealed class ParticleEmitter : ParticleManager
+  internal sealed class AnimationSheet : ParticleManager
   {
     public enum LoadMode
     {
